@@ -533,9 +533,8 @@ namespace LANRITOR.DataLayer.DataObjects {
         {
             if (string.IsNullOrEmpty(s)) return "NULL";
             s = s.Trim();
-            // Keeps maxLength - 1 characters, not maxLength: with maxLength 10 a 12 character
-            // value becomes 9; a maxLength of 0 makes Substring throw.
-            if (s.Length > maxLength) s = s.Substring(0, maxLength - 1);
+            // Keeps maxLength characters: with maxLength 10 a 12 character value becomes 10.
+            if (s.Length > maxLength) s = s.Substring(0, maxLength);
             // The second Trim drops spaces exposed by cutting; doubling quotes after cutting can
             // make the literal longer than maxLength.
             return "'" + s.Trim().Replace("'", "''") + "'";

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Flite.Data;
 using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Flite.Data;
 using System.Data.SqlClient;
 
 namespace LANRITOR.DataLayer.DataObjects

@@ -1,0 +1,7 @@
+namespace LANRITOR.BusinessLayer.BusinessObjects
+{
+    public class Drivers
+    {
+        public string Driver_Code { get; set; }
+    }
+}

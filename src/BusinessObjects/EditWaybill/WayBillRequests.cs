@@ -1,0 +1,7 @@
+namespace LANRITOR.BusinessLayer.BusinessObjects.EditWaybill
+{
+    public class WayBillRequests
+    {
+        public Request request { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LANRITOR.BusinessLayer.BusinessObjects
+{
+    public class EventDataSet
+    {
+        public Events Events { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LANRITOR.BusinessLayer.BusinessObjects
+{
+    public class MobileEvents
+    {
+        public Requests request { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace LANRITOR.BusinessLayer.BusinessObjects
+{
+    public class PODPOCDetails
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace LANRITOR.BusinessLayer.BusinessObjects
+{
+    public class Requests
+    {
+        public EventDataSet eventDataSet { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LANRITOR.BusinessLayer.BusinessObjects
+{
+    public class Vehicles
+    {
+        public string Vehicle_Code { get; set; }
+    }
+}

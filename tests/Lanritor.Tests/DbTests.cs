@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using LANRITOR.DataLayer.DataObjects;
+using Xunit;
+
+namespace Lanritor.Tests
+{
+    [Collection("Database")]
+    public class DbTests
+    {
+        [Fact]
+        public void Escape_QuotesTrimsAndGivesNullForEmpty()
+        {
+            Assert.Equal("NULL", Db.Escape(null));
+            Assert.Equal("NULL", Db.Escape(""));
+            Assert.Equal("'O''Brien'", Db.Escape("  O'Brien "));
+            Assert.Equal("NULL", Db.Escape(null, 5));
+            Assert.Equal("'O''Bri'", Db.Escape(" O'Brien", 5));
+            Assert.Equal("'abc'", Db.Escape("abc", 3));
+        }
+
+        [Fact]
+        public void OldLogError_AppendsToTheDailyFile()
+        {
+            string path = @"C:\test\Log" + DateTime.Now.ToString("yyyyMMdd") + ".txt";
+            try
+            {
+                Db.OldLogError("first entry");
+                Db.OldLogError("second entry");
+                string text = File.ReadAllText(path);
+                Assert.Contains("  :first entry", text);
+                Assert.Contains("  :second entry", text);
+                Assert.Contains("Function : Database exception", text);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
