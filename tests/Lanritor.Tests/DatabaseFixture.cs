@@ -1,18 +1,48 @@
+using System;
+using System.Configuration;
+using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.IO;
+using SqlServerStandIn;
 using Xunit;
 
 namespace Lanritor.Tests
 {
     /// <summary>
-    /// Does what a caller of the library must do before the first DAO call: registers the SqlClient
-    /// provider, as machine.config did on .NET Framework.
+    /// Starts the SQL Server stand-in on the port of the configured connection string, loaded with
+    /// db/Lanritor.sql, and does what a caller of the library must do before the first DAO call:
+    /// registers the SqlClient provider, as machine.config did on .NET Framework.
     /// </summary>
-    public class DatabaseFixture
+    public class DatabaseFixture : IDisposable
     {
+        private readonly TdsServer server;
+
         public DatabaseFixture()
         {
+            string connectionString = ConfigurationManager.ConnectionStrings["System.Data.SqlClient"].ConnectionString;
+            int port = int.Parse(new SqlConnectionStringBuilder(connectionString).DataSource.Split(',')[1]);
+            server = TdsServer.Start(port, Path.Combine(AppContext.BaseDirectory, "Lanritor.sql"));
             DbProviderFactories.RegisterFactory("System.Data.SqlClient", SqlClientFactory.Instance);
+        }
+
+        /// <summary>Runs parameterised SQL through SqlClient, as the mobile side would; pairs of name and value.</summary>
+        public static DataTable Query(string sql, params object[] parameters)
+        {
+            using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["System.Data.SqlClient"].ConnectionString))
+            using (SqlCommand command = new SqlCommand(sql, connection))
+            {
+                for (int i = 0; i < parameters.Length; i += 2)
+                    command.Parameters.AddWithValue((string)parameters[i], parameters[i + 1] ?? DBNull.Value);
+                DataTable table = new DataTable();
+                new SqlDataAdapter(command).Fill(table);
+                return table;
+            }
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using LANRITOR.DataLayer.DataObjects;
 using Xunit;
@@ -8,6 +9,22 @@ namespace Lanritor.Tests
     [Collection("Database")]
     public class DbTests
     {
+        [Fact]
+        public void TestConnection_ReturnsTheConfiguredConnectionString()
+        {
+            Assert.Equal(ConfigurationManager.ConnectionStrings["System.Data.SqlClient"].ConnectionString, new ManifestDao().testConnection());
+        }
+
+        [Fact]
+        public void InsertWithGetId_ReturnsEachNewIdentity()
+        {
+            int first = Db.Insert("INSERT INTO ServiceNotification (ServiceName) VALUES ('identity')", true);
+            int second = Db.Insert("INSERT INTO ServiceNotification (ServiceName) VALUES ('identity')", true);
+            Assert.True(first > 0);
+            Assert.Equal(first + 1, second);
+            Assert.Equal(-1, Db.Insert("INSERT INTO ServiceNotification (ServiceName) VALUES ('identity')", false));
+        }
+
         [Fact]
         public void Escape_QuotesTrimsAndGivesNullForEmpty()
         {
