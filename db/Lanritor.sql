@@ -57,3 +57,557 @@ AS
 INSERT INTO ServiceNotification (ServiceName, ServiceDesc, ServiceMethod, ParamDet, StartDateTime, EndDateTime, ManifestCount)
 VALUES (@ServiceName, @ServiceDesc, @ServiceMethod, @ParamDet, @startDateTime, @EndDateTime, @ManifestCount)
 GO
+CREATE TABLE Route (
+    Route_Id int PRIMARY KEY,
+    Region_Id int,
+    Name nvarchar(100),
+    Route_Code nvarchar(100),
+    LANRITOR_User_Id int,
+    Driver_Assistant_Required bit,
+    Planning_Authorisation_Required bit,
+    Minutes_Per_Task_Average int,
+    Connection_Interval_Minutes int,
+    Kms_Per_Day_Average int,
+    Base_To_Task_Start_Minutes_Average int,
+    Route_Colour nvarchar(100)
+)
+GO
+CREATE PROCEDURE InsertRoute @routeId int, @regionId int, @name nvarchar(100), @routeCode nvarchar(100), @lanritorUserId int, @driverAssistantRequired bit, @planningAuthorisationRequired bit, @minutesPerTaskAverage int, @connectionIntervalMinutes int, @kmsPerDayAverage int, @baseToTaskStartMinutesAverage int, @routeColour nvarchar(100)
+AS
+INSERT INTO Route (Route_Id, Region_Id, Name, Route_Code, LANRITOR_User_Id, Driver_Assistant_Required, Planning_Authorisation_Required, Minutes_Per_Task_Average, Connection_Interval_Minutes, Kms_Per_Day_Average, Base_To_Task_Start_Minutes_Average, Route_Colour)
+VALUES (@routeId, @regionId, @name, @routeCode, @lanritorUserId, @driverAssistantRequired, @planningAuthorisationRequired, @minutesPerTaskAverage, @connectionIntervalMinutes, @kmsPerDayAverage, @baseToTaskStartMinutesAverage, @routeColour)
+GO
+CREATE TABLE Service_Type (
+    Service_Type_Id int PRIMARY KEY,
+    Task_Type_Id int,
+    Name nvarchar(100),
+    Description nvarchar(100),
+    Colour_Id int,
+    Service_Type_Sequence int,
+    Service_Type_Code nvarchar(100),
+    Possible_Number_Of_Tasks int,
+    Y_Offset_Position_In_Set int,
+    X_Offset_Position int,
+    Wrap_Tasks bit,
+    Cut_Off_Time_Advertised nvarchar(100),
+    Company_Id int,
+    Waybill_Is_First_Parcel_Single bit,
+    Waybill_Is_First_Parcel_Multiple bit
+)
+GO
+CREATE PROCEDURE InsertServiceType @serviceTypeId int, @taskTypeId int, @name nvarchar(100), @description nvarchar(100), @colourId int, @serviceTypeSequence int, @serviceTypeCode nvarchar(100), @possibleNumberOfTasks int, @yOffsetPositionInSet int, @xOffsetPosition int, @wrapTasks bit, @cutOffTimeAdvertised nvarchar(100), @companyId int, @waybillIsFirstParcelSingle bit, @waybillIsFirstParcelMultiple bit
+AS
+INSERT INTO Service_Type (Service_Type_Id, Task_Type_Id, Name, Description, Colour_Id, Service_Type_Sequence, Service_Type_Code, Possible_Number_Of_Tasks, Y_Offset_Position_In_Set, X_Offset_Position, Wrap_Tasks, Cut_Off_Time_Advertised, Company_Id, Waybill_Is_First_Parcel_Single, Waybill_Is_First_Parcel_Multiple)
+VALUES (@serviceTypeId, @taskTypeId, @name, @description, @colourId, @serviceTypeSequence, @serviceTypeCode, @possibleNumberOfTasks, @yOffsetPositionInSet, @xOffsetPosition, @wrapTasks, @cutOffTimeAdvertised, @companyId, @waybillIsFirstParcelSingle, @waybillIsFirstParcelMultiple)
+GO
+CREATE TABLE Vehicle (
+    Registration_No nvarchar(100) PRIMARY KEY,
+    Fleet_No nvarchar(100),
+    Vehicle_Profile_Id int,
+    Company_Id int,
+    Is_Active bit,
+    Vehicle_Type_Id int,
+    Last_Odometer_Reading int,
+    Odometer_Reading_Question_Id int
+)
+GO
+CREATE PROCEDURE InsertVehicle @registrationNo nvarchar(100), @fleetNo nvarchar(100), @vehicleProfileId int, @companyId int, @isActive bit, @vehicleTypeId int, @lastOdometerReading int, @odometerReadingQuestionId int
+AS
+INSERT INTO Vehicle (Registration_No, Fleet_No, Vehicle_Profile_Id, Company_Id, Is_Active, Vehicle_Type_Id, Last_Odometer_Reading, Odometer_Reading_Question_Id)
+VALUES (@registrationNo, @fleetNo, @vehicleProfileId, @companyId, @isActive, @vehicleTypeId, @lastOdometerReading, @odometerReadingQuestionId)
+GO
+CREATE TABLE Vehicle_Type (
+    Vehicle_Type_Id int PRIMARY KEY,
+    Name nvarchar(100),
+    Description nvarchar(100),
+    Company_Id int
+)
+GO
+CREATE PROCEDURE InsertVehicleType @vehicleTypeId int, @fleetNo nvarchar(100), @vehicleProfileId nvarchar(100), @companyId int
+AS
+INSERT INTO Vehicle_Type (Vehicle_Type_Id, Name, Description, Company_Id)
+VALUES (@vehicleTypeId, @fleetNo, @vehicleProfileId, @companyId)
+GO
+CREATE TABLE Company (
+    Company_Id int PRIMARY KEY,
+    Name nvarchar(100),
+    Lanritor_Server nvarchar(100),
+    Webservice_URL nvarchar(100),
+    Software_Version_Id int,
+    Brand_Image_Location nvarchar(100),
+    Company_Code nvarchar(100),
+    Waybill_Is_First_Parcel_Single bit,
+    Waybill_Is_First_Parcel_Multiple bit,
+    Endorsement_Requires_Password bit,
+    Mobile_Task_List_SQL nvarchar(max),
+    Barcode_Validation_Waybill nvarchar(100),
+    Barcode_Validation_Parcel nvarchar(100),
+    Payment_Discrepancy_Requires_Endorsement bit,
+    Postal_Code_Validation_Required bit,
+    Postal_Code_Search_Limit int,
+    Barcode_Generation_Allowed bit,
+    Default_Parcels_Per_Waybill int,
+    Incorrect_Scan_Requires_Endorsement bit,
+    Show_Special_Instructions bit,
+    Accept_Notifications_On_Receival bit,
+    Reallocate_Task_Before_Confirm bit,
+    Reallocate_Task_After_Scan_In bit,
+    Show_Disclaimer bit,
+    Disclaimer nvarchar(max),
+    Trim_Barcode_Front int,
+    Trim_Barcode_End int,
+    Enable_One_Touch_Dialler bit,
+    Complete_Checklist_On_Login bit,
+    Use_Account_Master_For_Adhoc_Collectins bit,
+    Manage_Preloads_On_Mobile_Server bit,
+    Preload_Waybills_And_Parcels bit,
+    Display_Preload_Message bit,
+    Display_Load_Message bit,
+    Display_Name_For_Collection_Acceptance nvarchar(100),
+    Display_Name_For_Delivery_Acceptance nvarchar(100),
+    Allow_Range_Scan bit,
+    Terms_And_Conditions nvarchar(max),
+    Display_Survey_And_Service_Request bit,
+    Return_To_Main_Menu_On_Completion bit,
+    Assistant_Allocation_By_Driver bit,
+    Reset_Assistant_Allocation_Time int,
+    Auto_Allocate_Coll_To_Assistant bit,
+    Auto_Allocate_Del_To_Assistant bit,
+    Notify_Assistant_New_Del bit,
+    Notify_Assistant_New_Coll bit,
+    Download_Branch_Assistants_Only bit,
+    Remove_Coll_Task_After_Alloc bit,
+    Remove_Del_Task_After_Alloc bit
+)
+GO
+CREATE PROCEDURE InsertCompany @companyId int, @name nvarchar(100), @lanritorServer nvarchar(100), @webserviceURL nvarchar(100), @softwareVersionId int, @brandImageLocation nvarchar(100), @companyCode nvarchar(100), @waybillIsFirstParcelSingle bit, @waybillIsFirstParcelMultiple bit, @endorsementRequiresPassword bit, @mobileTaskListSQL nvarchar(max), @barcodeValidationWaybill nvarchar(100), @barcodeValidationParcel nvarchar(100), @paymentDiscrepancyRequiresEndorsement bit, @postalCodeValidationRequired bit, @postalCodeSearchLimit int, @barcodeGenerationAllowed bit, @defaultParcelsPerWaybill int, @incorrectScanRequiresEndorsement bit, @showSpecialInstructions bit, @acceptNotificationsOnReceival bit, @reallocateTaskBeforeConfirm bit, @reallocateTaskAfterScanIn bit, @showDisclaimer bit, @disclaimer nvarchar(max), @trimBarcodeFront int, @trimBarcodeEnd int, @enableOneTouchDialler bit, @completeChecklistOnLogin bit, @useAccountMasterForAdhocCollectins bit, @managePreloadsOnMobileServer bit, @preloadWaybillsAndParcels bit, @displayPreloadMessage bit, @displayLoadMessage bit, @displayNameForCollectionAcceptance nvarchar(100), @displayNameForDeliveryAcceptance nvarchar(100), @allowRangeScan bit, @termsAndConditions nvarchar(max), @displaySurveyAndServiceRequest bit, @returnToMainMenuOnCompletion bit, @assistantAllocationByDriver bit, @resetAssistantAllocationTime int, @autoAllocateCollToAssistant bit, @autoAllocateDelToAssistant bit, @notifyAssistantNewDel bit, @notifyAssistantNewColl bit, @downloadBranchAssistantsOnly bit, @removeCollTaskAfterAlloc bit, @removeDelTaskAfterAlloc bit
+AS
+INSERT INTO Company (Company_Id, Name, Lanritor_Server, Webservice_URL, Software_Version_Id, Brand_Image_Location, Company_Code, Waybill_Is_First_Parcel_Single, Waybill_Is_First_Parcel_Multiple, Endorsement_Requires_Password, Mobile_Task_List_SQL, Barcode_Validation_Waybill, Barcode_Validation_Parcel, Payment_Discrepancy_Requires_Endorsement, Postal_Code_Validation_Required, Postal_Code_Search_Limit, Barcode_Generation_Allowed, Default_Parcels_Per_Waybill, Incorrect_Scan_Requires_Endorsement, Show_Special_Instructions, Accept_Notifications_On_Receival, Reallocate_Task_Before_Confirm, Reallocate_Task_After_Scan_In, Show_Disclaimer, Disclaimer, Trim_Barcode_Front, Trim_Barcode_End, Enable_One_Touch_Dialler, Complete_Checklist_On_Login, Use_Account_Master_For_Adhoc_Collectins, Manage_Preloads_On_Mobile_Server, Preload_Waybills_And_Parcels, Display_Preload_Message, Display_Load_Message, Display_Name_For_Collection_Acceptance, Display_Name_For_Delivery_Acceptance, Allow_Range_Scan, Terms_And_Conditions, Display_Survey_And_Service_Request, Return_To_Main_Menu_On_Completion, Assistant_Allocation_By_Driver, Reset_Assistant_Allocation_Time, Auto_Allocate_Coll_To_Assistant, Auto_Allocate_Del_To_Assistant, Notify_Assistant_New_Del, Notify_Assistant_New_Coll, Download_Branch_Assistants_Only, Remove_Coll_Task_After_Alloc, Remove_Del_Task_After_Alloc)
+VALUES (@companyId, @name, @lanritorServer, @webserviceURL, @softwareVersionId, @brandImageLocation, @companyCode, @waybillIsFirstParcelSingle, @waybillIsFirstParcelMultiple, @endorsementRequiresPassword, @mobileTaskListSQL, @barcodeValidationWaybill, @barcodeValidationParcel, @paymentDiscrepancyRequiresEndorsement, @postalCodeValidationRequired, @postalCodeSearchLimit, @barcodeGenerationAllowed, @defaultParcelsPerWaybill, @incorrectScanRequiresEndorsement, @showSpecialInstructions, @acceptNotificationsOnReceival, @reallocateTaskBeforeConfirm, @reallocateTaskAfterScanIn, @showDisclaimer, @disclaimer, @trimBarcodeFront, @trimBarcodeEnd, @enableOneTouchDialler, @completeChecklistOnLogin, @useAccountMasterForAdhocCollectins, @managePreloadsOnMobileServer, @preloadWaybillsAndParcels, @displayPreloadMessage, @displayLoadMessage, @displayNameForCollectionAcceptance, @displayNameForDeliveryAcceptance, @allowRangeScan, @termsAndConditions, @displaySurveyAndServiceRequest, @returnToMainMenuOnCompletion, @assistantAllocationByDriver, @resetAssistantAllocationTime, @autoAllocateCollToAssistant, @autoAllocateDelToAssistant, @notifyAssistantNewDel, @notifyAssistantNewColl, @downloadBranchAssistantsOnly, @removeCollTaskAfterAlloc, @removeDelTaskAfterAlloc)
+GO
+CREATE TABLE Driver_Profile (
+    Driver_Profile_Id int PRIMARY KEY,
+    Name nvarchar(100),
+    Description nvarchar(100)
+)
+GO
+CREATE PROCEDURE insertDriverProfile @driverProfileId int, @name nvarchar(100), @description nvarchar(100)
+AS
+INSERT INTO Driver_Profile (Driver_Profile_Id, Name, Description)
+VALUES (@driverProfileId, @name, @description)
+GO
+CREATE TABLE Manifest (
+    Manifest_Id nvarchar(100) PRIMARY KEY,
+    Name nvarchar(100),
+    Company_Id int,
+    Manifest_Date datetime,
+    No_Of_Tasks int,
+    DebriefBranchCode nvarchar(100),
+    LANRITOR_User_Id int,
+    Route_Id int,
+    Registration_No nvarchar(100),
+    Branch_Id int,
+    Is_Held bit
+)
+GO
+CREATE PROCEDURE insertManifest @manifestId nvarchar(100), @name nvarchar(100), @companyId int, @manifestDate datetime, @noOfTasks int, @DebriefBranchCode nvarchar(100), @LanritorUserId int, @RouteId int, @RegistrationNo nvarchar(100), @BranchId int
+AS
+INSERT INTO Manifest (Manifest_Id, Name, Company_Id, Manifest_Date, No_Of_Tasks, DebriefBranchCode, LANRITOR_User_Id, Route_Id, Registration_No, Branch_Id)
+VALUES (@manifestId, @name, @companyId, @manifestDate, @noOfTasks, @DebriefBranchCode, @LanritorUserId, @RouteId, @RegistrationNo, @BranchId)
+GO
+CREATE TABLE Task (
+    Task_Id nvarchar(100) PRIMARY KEY,
+    LANRITOR_User_Id int,
+    Task_Type_Id int,
+    Service_Type_Id int,
+    Task_Status_Id int,
+    Manifest_Id nvarchar(100),
+    Region_Id int,
+    Route_Id int,
+    Route_Seq int,
+    Name nvarchar(100),
+    Contact nvarchar(100),
+    Address1 nvarchar(100),
+    Address2 nvarchar(100),
+    Address3 nvarchar(100),
+    Address4 nvarchar(100),
+    Suburb nvarchar(100),
+    Town nvarchar(100),
+    Country nvarchar(100),
+    Postal_Code nvarchar(100),
+    Tel nvarchar(100),
+    Special_Instructions nvarchar(max),
+    Is_Direct_Delivery bit,
+    Company_Id int,
+    Recipient_Name nvarchar(100),
+    Recipient_Contact nvarchar(100),
+    Recipient_Address1 nvarchar(100),
+    Recipient_Address2 nvarchar(100),
+    Recipient_Address3 nvarchar(100),
+    Recipient_Address4 nvarchar(100),
+    Recipient_Suburb nvarchar(100),
+    Recipient_Town nvarchar(100),
+    Recipient_Country nvarchar(100),
+    Recipient_Postal_Code nvarchar(100),
+    Recipient_Tel nvarchar(100),
+    Task_Profile nvarchar(100),
+    Customer_Code nvarchar(100),
+    TaskReference nvarchar(100),
+    Identity_Number nvarchar(100),
+    Consignee_Comments nvarchar(max),
+    Shipper_Reference nvarchar(100),
+    Cash_Amount decimal(18,2),
+    Cost_Centre nvarchar(100),
+    Account_Name nvarchar(100),
+    Longitude nvarchar(100),
+    Latitude nvarchar(100),
+    IsDebrief int
+)
+GO
+CREATE PROCEDURE insertTask @taskId nvarchar(100), @lanritorUserId int, @taskTypeId int, @serviceTypeId int, @taskStatusId int, @manifestId nvarchar(100), @regionId int, @routeId int, @routeSeq int, @nameRequired bit, @name nvarchar(100), @contact nvarchar(100), @address1 nvarchar(100), @address2 nvarchar(100), @address3 nvarchar(100), @address4 nvarchar(100), @suburb nvarchar(100), @town nvarchar(100), @country nvarchar(100), @postalCode nvarchar(100), @tel nvarchar(100), @textColour nvarchar(100), @cutOffTimeBefore datetime, @specialInstructions nvarchar(max), @requiredPaymentAmount decimal(18,2), @actualPaymentAmount decimal(18,2), @paymentStatusId int, @paymentRef nvarchar(100), @isDirectDelivery bit, @signature nvarchar(max), @signatureImageLocation nvarchar(100), @signatureDownloadDate datetime, @electronicLocationRequired bit, @locationBarcode nvarchar(100), @thirdPartyCompanyId int, @requiredAuthId int, @parentTaskId nvarchar(100), @parentLinkedTaskId nvarchar(100), @companyId int, @cageId int, @rescheduleDate datetime, @nonScheduleSenderName nvarchar(100), @nonScheduleSenderContact nvarchar(100), @nonScheduleSenderAddress nvarchar(100), @nonScheduleSenderPostalCode nvarchar(100), @nonScheduleSenderSuburb nvarchar(100), @nonScheduleSenderTel nvarchar(100), @batchTimestamp datetime, @customerTypeId int, @cutOffTimeAfter datetime, @signatureImageFullPath nvarchar(100), @recipientName nvarchar(100), @recipientContact nvarchar(100), @recipientAddress1 nvarchar(100), @recipientAddress2 nvarchar(100), @recipientAddress3 nvarchar(100), @recipientAddress4 nvarchar(100), @recipientSuburb nvarchar(100), @recipientTown nvarchar(100), @recipientCountry nvarchar(100), @recipientPostalCode nvarchar(100), @recipientTel nvarchar(100), @insertStamp datetime, @updateUserId int, @updateStamp datetime, @securityAvailable bit, @electronicCollection bit, @taskProfile nvarchar(100), @customerOrder nvarchar(100), @customerCode nvarchar(100), @processProfileID int, @taskReference nvarchar(100), @Identity_Number nvarchar(100), @Consignee_Comments nvarchar(max), @Shipper_Reference nvarchar(100), @Cash_Amount decimal(18,2), @Cost_Centre nvarchar(100), @Account_Name nvarchar(100), @Longitude nvarchar(100), @Latitude nvarchar(100)
+AS
+INSERT INTO Task (Task_Id, LANRITOR_User_Id, Task_Type_Id, Service_Type_Id, Task_Status_Id, Manifest_Id, Region_Id, Route_Id, Route_Seq, Name, Contact, Address1, Address2, Address3, Address4, Suburb, Town, Country, Postal_Code, Tel, Special_Instructions, Is_Direct_Delivery, Company_Id, Recipient_Name, Recipient_Contact, Recipient_Address1, Recipient_Address2, Recipient_Address3, Recipient_Address4, Recipient_Suburb, Recipient_Town, Recipient_Country, Recipient_Postal_Code, Recipient_Tel, Task_Profile, Customer_Code, TaskReference, Identity_Number, Consignee_Comments, Shipper_Reference, Cash_Amount, Cost_Centre, Account_Name, Longitude, Latitude)
+VALUES (@taskId, @lanritorUserId, @taskTypeId, @serviceTypeId, @taskStatusId, @manifestId, @regionId, @routeId, @routeSeq, @name, @contact, @address1, @address2, @address3, @address4, @suburb, @town, @country, @postalCode, @tel, @specialInstructions, @isDirectDelivery, @companyId, @recipientName, @recipientContact, @recipientAddress1, @recipientAddress2, @recipientAddress3, @recipientAddress4, @recipientSuburb, @recipientTown, @recipientCountry, @recipientPostalCode, @recipientTel, @taskProfile, @customerCode, @taskReference, @Identity_Number, @Consignee_Comments, @Shipper_Reference, @Cash_Amount, @Cost_Centre, @Account_Name, @Longitude, @Latitude)
+GO
+CREATE TABLE Waybill (
+    Waybill_Id nvarchar(100) PRIMARY KEY,
+    Waybill_Status_Id int,
+    Barcode nvarchar(100),
+    Waybill_Date datetime,
+    Collection_Id nvarchar(100),
+    Delivery_Id nvarchar(100),
+    Sender_Name nvarchar(100),
+    Sender_Contact nvarchar(100),
+    Sender_Address1 nvarchar(100),
+    Sender_Address2 nvarchar(100),
+    Sender_Address3 nvarchar(100),
+    Sender_Address4 nvarchar(100),
+    Sender_Suburb nvarchar(100),
+    Sender_Town nvarchar(100),
+    Sender_Country nvarchar(100),
+    Sender_Tel nvarchar(100),
+    Sender_Postal_Code nvarchar(100),
+    Recipient_Name nvarchar(100),
+    Recipient_Contact nvarchar(100),
+    Recipient_Address1 nvarchar(100),
+    Recipient_Address2 nvarchar(100),
+    Recipient_Address3 nvarchar(100),
+    Recipient_Address4 nvarchar(100),
+    Recipient_Suburb nvarchar(100),
+    Recipient_Town nvarchar(100),
+    Recipient_Country nvarchar(100),
+    Recipient_Tel nvarchar(100),
+    Recipient_Postal_Code nvarchar(100),
+    Company_Id int,
+    Service_Type_Id int,
+    Number_Of_Parcels int,
+    Weight decimal(18,2),
+    Special_Instruction nvarchar(max)
+)
+GO
+CREATE PROCEDURE insertWaybill @waybillId nvarchar(100), @waybillStatusId int, @barcode nvarchar(100), @waybillDate datetime, @collectionId nvarchar(100), @deliveryId nvarchar(100), @senderName nvarchar(100), @senderContact nvarchar(100), @senderAddress1 nvarchar(100), @senderAddress2 nvarchar(100), @senderAddress3 nvarchar(100), @senderAddress4 nvarchar(100), @senderSuburb nvarchar(100), @senderTown nvarchar(100), @senderCountry nvarchar(100), @senderTel nvarchar(100), @senderPostalCode nvarchar(100), @recipientName nvarchar(100), @recipientContact nvarchar(100), @recipientAddress1 nvarchar(100), @recipientAddress2 nvarchar(100), @recipientAddress3 nvarchar(100), @recipientAddress4 nvarchar(100), @recipientSuburb nvarchar(100), @recipientTown nvarchar(100), @recipientCountry nvarchar(100), @recipientTel nvarchar(100), @recipientPostalCode nvarchar(100), @companyId int, @serviceTypeId int, @numberOfParcels int, @Weight decimal(18,2), @Spl_Instruction nvarchar(max)
+AS
+INSERT INTO Waybill (Waybill_Id, Waybill_Status_Id, Barcode, Waybill_Date, Collection_Id, Delivery_Id, Sender_Name, Sender_Contact, Sender_Address1, Sender_Address2, Sender_Address3, Sender_Address4, Sender_Suburb, Sender_Town, Sender_Country, Sender_Tel, Sender_Postal_Code, Recipient_Name, Recipient_Contact, Recipient_Address1, Recipient_Address2, Recipient_Address3, Recipient_Address4, Recipient_Suburb, Recipient_Town, Recipient_Country, Recipient_Tel, Recipient_Postal_Code, Company_Id, Service_Type_Id, Number_Of_Parcels, Weight, Special_Instruction)
+VALUES (@waybillId, @waybillStatusId, @barcode, @waybillDate, @collectionId, @deliveryId, @senderName, @senderContact, @senderAddress1, @senderAddress2, @senderAddress3, @senderAddress4, @senderSuburb, @senderTown, @senderCountry, @senderTel, @senderPostalCode, @recipientName, @recipientContact, @recipientAddress1, @recipientAddress2, @recipientAddress3, @recipientAddress4, @recipientSuburb, @recipientTown, @recipientCountry, @recipientTel, @recipientPostalCode, @companyId, @serviceTypeId, @numberOfParcels, @Weight, @Spl_Instruction)
+GO
+CREATE TABLE Expected_Waybill (
+    Waybill_Id nvarchar(100),
+    Waybill_Status_Id int,
+    Barcode nvarchar(100),
+    Waybill_Date datetime,
+    Collection_Id nvarchar(100),
+    Delivery_Id nvarchar(100),
+    Sender_Name nvarchar(100),
+    Sender_Contact nvarchar(100),
+    Sender_Address1 nvarchar(100),
+    Sender_Address2 nvarchar(100),
+    Sender_Address3 nvarchar(100),
+    Sender_Address4 nvarchar(100),
+    Sender_Suburb nvarchar(100),
+    Sender_Town nvarchar(100),
+    Sender_Country nvarchar(100),
+    Sender_Tel nvarchar(100),
+    Sender_Postal_Code nvarchar(100),
+    Recipient_Name nvarchar(100),
+    Recipient_Contact nvarchar(100),
+    Recipient_Address1 nvarchar(100),
+    Recipient_Address2 nvarchar(100),
+    Recipient_Address3 nvarchar(100),
+    Recipient_Address4 nvarchar(100),
+    Recipient_Suburb nvarchar(100),
+    Recipient_Town nvarchar(100),
+    Recipient_Country nvarchar(100),
+    Recipient_Tel nvarchar(100),
+    Recipient_Postal_Code nvarchar(100),
+    Company_Id int,
+    Service_Type_Id int,
+    Number_Of_Parcels int,
+    Weight decimal(18,2),
+    Special_Instruction nvarchar(max)
+)
+GO
+CREATE PROCEDURE insertExpectedWaybill @waybillId nvarchar(100), @waybillStatusId int, @barcode nvarchar(100), @waybillDate datetime, @collectionId nvarchar(100), @deliveryId nvarchar(100), @senderName nvarchar(100), @senderContact nvarchar(100), @senderAddress1 nvarchar(100), @senderAddress2 nvarchar(100), @senderAddress3 nvarchar(100), @senderAddress4 nvarchar(100), @senderSuburb nvarchar(100), @senderTown nvarchar(100), @senderCountry nvarchar(100), @senderTel nvarchar(100), @senderPostalCode nvarchar(100), @recipientName nvarchar(100), @recipientContact nvarchar(100), @recipientAddress1 nvarchar(100), @recipientAddress2 nvarchar(100), @recipientAddress3 nvarchar(100), @recipientAddress4 nvarchar(100), @recipientSuburb nvarchar(100), @recipientTown nvarchar(100), @recipientCountry nvarchar(100), @recipientTel nvarchar(100), @recipientPostalCode nvarchar(100), @companyId int, @serviceTypeId int, @numberOfParcels int, @Weight decimal(18,2), @Spl_Instruction nvarchar(max)
+AS
+INSERT INTO Expected_Waybill (Waybill_Id, Waybill_Status_Id, Barcode, Waybill_Date, Collection_Id, Delivery_Id, Sender_Name, Sender_Contact, Sender_Address1, Sender_Address2, Sender_Address3, Sender_Address4, Sender_Suburb, Sender_Town, Sender_Country, Sender_Tel, Sender_Postal_Code, Recipient_Name, Recipient_Contact, Recipient_Address1, Recipient_Address2, Recipient_Address3, Recipient_Address4, Recipient_Suburb, Recipient_Town, Recipient_Country, Recipient_Tel, Recipient_Postal_Code, Company_Id, Service_Type_Id, Number_Of_Parcels, Weight, Special_Instruction)
+VALUES (@waybillId, @waybillStatusId, @barcode, @waybillDate, @collectionId, @deliveryId, @senderName, @senderContact, @senderAddress1, @senderAddress2, @senderAddress3, @senderAddress4, @senderSuburb, @senderTown, @senderCountry, @senderTel, @senderPostalCode, @recipientName, @recipientContact, @recipientAddress1, @recipientAddress2, @recipientAddress3, @recipientAddress4, @recipientSuburb, @recipientTown, @recipientCountry, @recipientTel, @recipientPostalCode, @companyId, @serviceTypeId, @numberOfParcels, @Weight, @Spl_Instruction)
+GO
+CREATE TABLE Parcel (
+    Parcel_Id nvarchar(100),
+    Barcode nvarchar(100),
+    Description nvarchar(100),
+    Parcel_Status_Id int,
+    Waybill_Id nvarchar(100),
+    Company_Id int,
+    No_Of_Parcels int
+)
+GO
+CREATE PROCEDURE insertParcel @parcelId nvarchar(100), @barcode nvarchar(100), @description nvarchar(100), @parcelStatusId int, @waybillId nvarchar(100), @companyId int, @noOfParcels int
+AS
+INSERT INTO Parcel (Parcel_Id, Barcode, Description, Parcel_Status_Id, Waybill_Id, Company_Id, No_Of_Parcels)
+VALUES (@parcelId, @barcode, @description, @parcelStatusId, @waybillId, @companyId, @noOfParcels)
+GO
+CREATE TABLE Expected_Parcel (
+    Parcel_Id nvarchar(100),
+    Barcode nvarchar(100),
+    Description nvarchar(100),
+    Parcel_Status_Id int,
+    Waybill_Id nvarchar(100),
+    Company_Id int,
+    No_Of_Parcels int
+)
+GO
+CREATE PROCEDURE insertExpectedParcel @parcelId nvarchar(100), @barcode nvarchar(100), @description nvarchar(100), @parcelStatusId int, @waybillId nvarchar(100), @companyId int, @noOfParcels int
+AS
+INSERT INTO Expected_Parcel (Parcel_Id, Barcode, Description, Parcel_Status_Id, Waybill_Id, Company_Id, No_Of_Parcels)
+VALUES (@parcelId, @barcode, @description, @parcelStatusId, @waybillId, @companyId, @noOfParcels)
+GO
+CREATE TABLE Waybill_Unit_Attribute (
+    Waybill_Unit_Attribute_Id nvarchar(100),
+    Waybill_Id nvarchar(100),
+    Parcel_Id nvarchar(100),
+    Waybill_Unit_Type nvarchar(100),
+    Waybill_Unit_Attribute_Type nvarchar(100)
+)
+GO
+CREATE PROCEDURE Insert_Waybill_Unit_and_Attribute @Waybill_Unit_Attribute_Id nvarchar(100), @waybillId nvarchar(100), @parcelId nvarchar(100), @waybillUnitType nvarchar(100), @waybillUnitAttributeType nvarchar(100)
+AS
+INSERT INTO Waybill_Unit_Attribute (Waybill_Unit_Attribute_Id, Waybill_Id, Parcel_Id, Waybill_Unit_Type, Waybill_Unit_Attribute_Type)
+VALUES (@Waybill_Unit_Attribute_Id, @waybillId, @parcelId, @waybillUnitType, @waybillUnitAttributeType)
+GO
+CREATE TABLE Expected_Waybill_Unit_Attribute (
+    Waybill_Id nvarchar(100),
+    Parcel_Id nvarchar(100),
+    Waybill_Unit_Type nvarchar(100),
+    Waybill_Unit_Attribute_Type nvarchar(100)
+)
+GO
+CREATE PROCEDURE InsertExpected_Waybill_Unit_and_Attribute @waybillId nvarchar(100), @parcelId nvarchar(100), @waybillUnitType nvarchar(100), @waybillUnitAttributeType nvarchar(100)
+AS
+INSERT INTO Expected_Waybill_Unit_Attribute (Waybill_Id, Parcel_Id, Waybill_Unit_Type, Waybill_Unit_Attribute_Type)
+VALUES (@waybillId, @parcelId, @waybillUnitType, @waybillUnitAttributeType)
+GO
+CREATE TABLE Link_Group (
+    Group_Id nvarchar(100),
+    Task_Status_Id int,
+    Parent_Group_Id nvarchar(100),
+    LANRITOR_User_Id int,
+    Company_Id int,
+    Insert_Stamp datetime,
+    Update_User_Id int,
+    Update_Stamp datetime
+)
+GO
+CREATE PROCEDURE InsertLink_Group @Group_Id nvarchar(100), @Task_Status_Id int, @Parent_Group_Id nvarchar(100), @LANRITOR_User_Id int, @Company_Id int, @Insert_Stamp datetime, @Update_User_Id int, @Update_Stamp datetime
+AS
+INSERT INTO Link_Group (Group_Id, Task_Status_Id, Parent_Group_Id, LANRITOR_User_Id, Company_Id, Insert_Stamp, Update_User_Id, Update_Stamp)
+VALUES (@Group_Id, @Task_Status_Id, @Parent_Group_Id, @LANRITOR_User_Id, @Company_Id, @Insert_Stamp, @Update_User_Id, @Update_Stamp)
+GO
+CREATE TABLE Link_Item (
+    Group_Id nvarchar(100),
+    Task_Id nvarchar(100)
+)
+GO
+CREATE PROCEDURE InsertLink_Item @Group_Id nvarchar(100), @Task_Id nvarchar(100)
+AS
+INSERT INTO Link_Item (Group_Id, Task_Id)
+VALUES (@Group_Id, @Task_Id)
+GO
+CREATE TABLE Manifest_Ref (
+    Manifest_Ref nvarchar(100),
+    Manifest_Date datetime
+)
+GO
+CREATE PROCEDURE insertManifestRef @manifestRef nvarchar(100), @manifestDate datetime
+AS
+INSERT INTO Manifest_Ref (Manifest_Ref, Manifest_Date)
+VALUES (@manifestRef, @manifestDate)
+GO
+
+CREATE TABLE Shipment_Address (
+    Shipment_Address_Id nvarchar(100) PRIMARY KEY,
+    Address_Type_Id int,
+    Site_Code nvarchar(100),
+    Name nvarchar(100),
+    Address1 nvarchar(100),
+    Address2 nvarchar(100),
+    Address3 nvarchar(100),
+    Address4 nvarchar(100),
+    Suburb nvarchar(100),
+    City nvarchar(100),
+    Province nvarchar(100),
+    Country nvarchar(100),
+    Postal_Code nvarchar(100),
+    Longitude nvarchar(100),
+    Latitude nvarchar(100),
+    Contact_Name nvarchar(100),
+    Contact_Tel nvarchar(100),
+    Contact_Mob nvarchar(100),
+    Email nvarchar(100),
+    Alt_Contact_No nvarchar(100),
+    Instruction nvarchar(max),
+    Status_Id int
+)
+GO
+CREATE PROCEDURE InsertShipmentAddress @ShipmentAddressId nvarchar(100), @AddressTypeId int, @SiteCode nvarchar(100), @Name nvarchar(100), @Address1 nvarchar(100), @Address2 nvarchar(100), @Address3 nvarchar(100), @Address4 nvarchar(100), @Suburb nvarchar(100), @City nvarchar(100), @Province nvarchar(100), @Country nvarchar(100), @PostalCode nvarchar(100), @Longitude nvarchar(100), @Latitude nvarchar(100), @ContactName nvarchar(100), @ContactTel nvarchar(100), @ContactMob nvarchar(100), @Email nvarchar(100), @AltContactNo nvarchar(100), @Instruction nvarchar(max), @Status int
+AS
+INSERT INTO Shipment_Address (Shipment_Address_Id, Address_Type_Id, Site_Code, Name, Address1, Address2, Address3, Address4, Suburb, City, Province, Country, Postal_Code, Longitude, Latitude, Contact_Name, Contact_Tel, Contact_Mob, Email, Alt_Contact_No, Instruction, Status_Id)
+VALUES (@ShipmentAddressId, @AddressTypeId, @SiteCode, @Name, @Address1, @Address2, @Address3, @Address4, @Suburb, @City, @Province, @Country, @PostalCode, @Longitude, @Latitude, @ContactName, @ContactTel, @ContactMob, @Email, @AltContactNo, @Instruction, @Status);
+SELECT @ShipmentAddressId AS Shipment_Address_Id
+GO
+CREATE TABLE Shipment (
+    Shipment_Id nvarchar(100) PRIMARY KEY,
+    Shipment_Reference nvarchar(100),
+    Shipment_Level int,
+    Shipment_Barcode nvarchar(100),
+    Shipment_Date datetime,
+    Task_Id nvarchar(100),
+    Shipment_Type_Id int,
+    Parent_Shipment_Id nvarchar(100),
+    Shmt_Sender_Addr_Id nvarchar(100),
+    Shmt_Receiver_Addr_Id nvarchar(100),
+    Unit_Of_Measure nvarchar(100),
+    Expected_Quantity decimal(18,2),
+    Company_Id int,
+    Service_Type_Id int,
+    Weight decimal(18,2),
+    Shipment_Status_Id int,
+    Is_Active bit,
+    Is_Master_Bag bit,
+    Shipment_Description nvarchar(max),
+    Line_Reference nvarchar(100),
+    Picked_Quantity decimal(18,2),
+    Loaded_Quantity decimal(18,2),
+    Ordered_Quantity decimal(18,2),
+    Shipper_Reference nvarchar(100)
+)
+GO
+CREATE PROCEDURE InsertShipment @ShipmentId nvarchar(100), @ShipmentRef nvarchar(100), @ShipmentLevel int, @ShipmentBarcode nvarchar(100), @ShipmentDate datetime, @TaskId nvarchar(100), @ShipmentTypeId int, @ParentShipmentId nvarchar(100), @ShmtSenderAddrId nvarchar(100), @ShmtReceiverAddrId nvarchar(100), @UnitOfMeasure nvarchar(100), @ExpectedQty decimal(18,2), @CompanyId int, @ServiceTypeId int, @Weight decimal(18,2), @ShmtStatusId int, @IsActive bit, @IsMasterBag bit, @ShmtDesc nvarchar(max), @LineRef nvarchar(100), @PickedQty decimal(18,2), @LoadedQty decimal(18,2), @OrderedQty decimal(18,2), @ShipperRef nvarchar(100)
+AS
+INSERT INTO Shipment (Shipment_Id, Shipment_Reference, Shipment_Level, Shipment_Barcode, Shipment_Date, Task_Id, Shipment_Type_Id, Parent_Shipment_Id, Shmt_Sender_Addr_Id, Shmt_Receiver_Addr_Id, Unit_Of_Measure, Expected_Quantity, Company_Id, Service_Type_Id, Weight, Shipment_Status_Id, Is_Active, Is_Master_Bag, Shipment_Description, Line_Reference, Picked_Quantity, Loaded_Quantity, Ordered_Quantity, Shipper_Reference)
+VALUES (@ShipmentId, @ShipmentRef, @ShipmentLevel, @ShipmentBarcode, @ShipmentDate, @TaskId, @ShipmentTypeId, @ParentShipmentId, @ShmtSenderAddrId, @ShmtReceiverAddrId, @UnitOfMeasure, @ExpectedQty, @CompanyId, @ServiceTypeId, @Weight, @ShmtStatusId, @IsActive, @IsMasterBag, @ShmtDesc, @LineRef, @PickedQty, @LoadedQty, @OrderedQty, @ShipperRef)
+GO
+
+CREATE TABLE LANRITOR_User (
+    LANRITOR_User_Id int PRIMARY KEY,
+    Application_User_Id nvarchar(100),
+    Name nvarchar(100)
+)
+GO
+CREATE TABLE Region (
+    Region_Id int PRIMARY KEY,
+    Region_Code nvarchar(100),
+    Name nvarchar(100)
+)
+GO
+CREATE TABLE Branch (
+    Branch_Id int PRIMARY KEY,
+    Branch_Code nvarchar(100),
+    Region_Id int
+)
+GO
+CREATE TABLE Configuration (
+    Parameter_Name nvarchar(100) PRIMARY KEY,
+    Parameter_Value nvarchar(max)
+)
+GO
+CREATE TABLE WebServiceCall (
+    LastCallDateTime datetime,
+    CallType nvarchar(100)
+)
+GO
+CREATE TABLE Shipment_Type (
+    Shipment_Type_Id int PRIMARY KEY,
+    Shipment_Type_Code nvarchar(100),
+    Description nvarchar(100)
+)
+GO
+CREATE PROCEDURE DeleteManifestRef @manifestRef nvarchar(100)
+AS
+DELETE FROM Manifest_Ref WHERE Manifest_Ref = @manifestRef
+GO
+CREATE PROCEDURE DeleteFullCollManifestByUserID @manifestId nvarchar(100), @lanritorUserID int
+AS
+DELETE FROM Task WHERE Manifest_Id IN (SELECT Manifest_Id FROM Manifest WHERE Manifest_Id = @manifestId AND LANRITOR_User_Id = @lanritorUserID);
+DELETE FROM Manifest WHERE Manifest_Id = @manifestId AND LANRITOR_User_Id = @lanritorUserID
+GO
+CREATE PROCEDURE HoldManifestByManifestID @manifestId nvarchar(100)
+AS
+UPDATE Manifest SET Is_Held = 1 WHERE Manifest_Id = @manifestId
+GO
+CREATE PROCEDURE getManifestbyID @manifestID nvarchar(100)
+AS
+SELECT * FROM Manifest WHERE Manifest_Id = @manifestID
+GO
+CREATE PROCEDURE GetRouteIdByRouteOrBranchCode @RouteCode nvarchar(100), @BranchCode nvarchar(100)
+AS
+SELECT TOP 1 Route_Id FROM Route
+WHERE Route_Code = @RouteCode OR Region_Id IN (SELECT Region_Id FROM Branch WHERE Branch_Code = @BranchCode)
+ORDER BY CASE WHEN Route_Code = @RouteCode THEN 0 ELSE 1 END, Route_Id
+GO
+CREATE PROCEDURE GetShipmentTypeIdByCode @ShipmentTypeCode nvarchar(100)
+AS
+SELECT Shipment_Type_Id FROM Shipment_Type WHERE Shipment_Type_Code = @ShipmentTypeCode
+GO
+CREATE PROCEDURE getParcelByWaybill @WayBillID nvarchar(100)
+AS
+SELECT P.Parcel_Id, P.Barcode, P.Description, P.Parcel_Status_Id AS ParcelStatus
+FROM Parcel P INNER JOIN Waybill W ON W.Waybill_Id = P.Waybill_Id
+WHERE W.Barcode = @WayBillID
+ORDER BY P.Barcode
+GO
+CREATE PROCEDURE GetWaybillByTask @TaskID nvarchar(100)
+AS
+SELECT W.Waybill_Id, W.Barcode, W.Number_Of_Parcels, W.Sender_Name, W.Sender_Contact, W.Sender_Address1, W.Sender_Address2,
+    W.Sender_Address3, W.Sender_Address4, W.Sender_Suburb, W.Sender_Town, W.Sender_Country, W.Sender_Postal_Code, W.Sender_Tel,
+    T.Shipper_Reference, '' AS Consignment_Type_Code, '' AS Shipment_Is_Insured, '' AS Insured_Value, '' AS Consignee_Site_Code,
+    W.Recipient_Name, W.Recipient_Contact, W.Recipient_Address1, W.Recipient_Address2, W.Recipient_Address3, W.Recipient_Address4,
+    W.Recipient_Suburb, W.Recipient_Town, W.Recipient_Country, W.Recipient_Postal_Code, W.Recipient_Tel AS Recipient_Tel1,
+    '' AS Recipient_Tel2, '' AS Recipient_Tel3, '' AS ContentDescription, ST.Service_Type_Code, W.Special_Instruction, W.Weight
+FROM Waybill W LEFT JOIN Task T ON T.Task_Id = @TaskID LEFT JOIN Service_Type ST ON ST.Service_Type_Id = W.Service_Type_Id
+WHERE W.Collection_Id = @TaskID OR W.Delivery_Id = @TaskID
+ORDER BY W.Barcode
+GO
+CREATE PROCEDURE GetShipmentWaybillByTask @TaskID nvarchar(100)
+AS
+SELECT S.Shipment_Id, S.Shipment_Barcode AS Barcode, S.Expected_Quantity AS Number_Of_Parcels, SA.Name AS Sender_Name,
+    SA.Contact_Name AS Sender_Contact, SA.Address1 AS Sender_Address1, SA.Address2 AS Sender_Address2, SA.Address3 AS Sender_Address3,
+    SA.Address4 AS Sender_Address4, SA.Suburb AS Sender_Suburb, SA.City AS Sender_Town, SA.Country AS Sender_Country,
+    SA.Postal_Code AS Sender_Postal_Code, SA.Contact_Tel AS Sender_Tel, S.Shipper_Reference, '' AS Consignment_Type_Code,
+    '' AS Shipment_Is_Insured, '' AS Insured_Value, RA.Site_Code AS Consignee_Site_Code, RA.Name AS Recipient_Name,
+    RA.Contact_Name AS Recipient_Contact, RA.Address1 AS Recipient_Address1, RA.Address2 AS Recipient_Address2,
+    RA.Address3 AS Recipient_Address3, RA.Address4 AS Recipient_Address4, RA.Suburb AS Recipient_Suburb, RA.City AS Recipient_Town,
+    RA.Country AS Recipient_Country, RA.Postal_Code AS Recipient_Postal_Code, RA.Contact_Tel AS Recipient_Tel1,
+    RA.Contact_Mob AS Recipient_Tel2, RA.Alt_Contact_No AS Recipient_Tel3, S.Shipment_Description AS ContentDescription,
+    ST.Service_Type_Code, RA.Instruction AS Special_Instruction, S.Weight
+FROM Shipment S LEFT JOIN Shipment_Address SA ON SA.Shipment_Address_Id = S.Shmt_Sender_Addr_Id
+    LEFT JOIN Shipment_Address RA ON RA.Shipment_Address_Id = S.Shmt_Receiver_Addr_Id
+    LEFT JOIN Service_Type ST ON ST.Service_Type_Id = S.Service_Type_Id
+WHERE S.Task_Id = @TaskID AND S.Parent_Shipment_Id IS NULL
+ORDER BY S.Shipment_Barcode
+GO
+CREATE PROCEDURE GetShipmentParcelByParentId @ShipmentId nvarchar(100)
+AS
+SELECT Shipment_Barcode AS Barcode, Shipment_Description AS Description, Shipment_Status_Id AS ParcelStatus
+FROM Shipment WHERE Parent_Shipment_Id = @ShipmentId
+ORDER BY Shipment_Barcode
+GO

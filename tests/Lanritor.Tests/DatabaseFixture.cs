@@ -40,6 +40,15 @@ namespace Lanritor.Tests
             }
         }
 
+        /// <summary>Each row of a query as its values joined by '|'.</summary>
+        public static string[] Rows(string sql, params object[] parameters)
+        {
+            DataTable table = Query(sql, parameters);
+            string[] rows = new string[table.Rows.Count];
+            for (int i = 0; i < rows.Length; i++) rows[i] = string.Join("|", table.Rows[i].ItemArray);
+            return rows;
+        }
+
         public void Dispose()
         {
             server.Dispose();
