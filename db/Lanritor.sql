@@ -611,3 +611,178 @@ SELECT Shipment_Barcode AS Barcode, Shipment_Description AS Description, Shipmen
 FROM Shipment WHERE Parent_Shipment_Id = @ShipmentId
 ORDER BY Shipment_Barcode
 GO
+CREATE TABLE Event (
+    Event_Id nvarchar(100) PRIMARY KEY,
+    Event_Type_Id int,
+    Event_Status_Id int,
+    Task_Id nvarchar(100),
+    Waybill_Id nvarchar(100),
+    Parcel_Id nvarchar(100),
+    Shipment_Id nvarchar(100),
+    Endorsement_Id nvarchar(100),
+    Customer_Feedback_Id nvarchar(100),
+    Exception_Type_Code nvarchar(100),
+    Company_Id int,
+    Event_Datetime datetime,
+    POD_Datetime datetime,
+    Debrief_Datetime datetime
+)
+GO
+CREATE TABLE Endorsement (
+    Endorsement_Id nvarchar(100) PRIMARY KEY,
+    Endorsement_Type_Id int,
+    Task_Id nvarchar(100),
+    Parcel_Id nvarchar(100),
+    Signature varbinary(max),
+    Image_Type nvarchar(100),
+    Comments nvarchar(max),
+    Endorsement_Reference nvarchar(100),
+    Failure_Reason_Code nvarchar(100),
+    Failure_Reason nvarchar(100),
+    Failure_Description nvarchar(max),
+    Latitude nvarchar(100),
+    Longitude nvarchar(100)
+)
+GO
+CREATE TABLE Notification_Detail (
+    Notification_Id bigint IDENTITY(1,1) PRIMARY KEY,
+    Method nvarchar(100),
+    Recipient nvarchar(200),
+    Subject nvarchar(200),
+    Message nvarchar(max),
+    Date_Sent datetime,
+    Event_CreatedDateTime datetime
+)
+GO
+CREATE TABLE NotificationAttachment (
+    Notification_Attachment_Id int IDENTITY(1,1) PRIMARY KEY,
+    Notification_Id bigint,
+    Event_Id nvarchar(100)
+)
+GO
+CREATE TABLE Notification_Template (
+    Notification_Template_Id int PRIMARY KEY,
+    Name nvarchar(100),
+    Subject nvarchar(200),
+    Body nvarchar(max)
+)
+GO
+CREATE TABLE Notification_Group_Member (
+    Template_Id int,
+    Member_Name nvarchar(100),
+    Email_Address nvarchar(200),
+    Mobile_Number nvarchar(100)
+)
+GO
+CREATE TABLE Delivery_Debrief (
+    Delivery_Debrief_Id int IDENTITY(1,1) PRIMARY KEY,
+    Logged_In_User nvarchar(100),
+    Event_Source nvarchar(100),
+    Delivery_Manifest_Number nvarchar(100),
+    Delivery_Note_Number nvarchar(100),
+    Delivery_Note_Reason nvarchar(200),
+    Is_DN_Debriefed bit,
+    Delivery_Note_Line_Number nvarchar(100),
+    Delivery_Note_Line_Reason nvarchar(200),
+    Is_DNL_Debriefed bit,
+    Failed_Quantity decimal(18,2),
+    Delivered_Quantity decimal(18,2)
+)
+GO
+CREATE PROCEDURE getNotificationTemplateById @Notification_Template_ID int
+AS
+SELECT * FROM Notification_Template WHERE Notification_Template_Id = @Notification_Template_ID
+GO
+CREATE PROCEDURE GetAssignedNotificationGroupMembers @Template_Id int
+AS
+SELECT * FROM Notification_Group_Member WHERE Template_Id = @Template_Id ORDER BY Member_Name
+GO
+CREATE PROCEDURE InsertNotification_Detail @method nvarchar(100), @recipient nvarchar(200), @subject nvarchar(200), @Message nvarchar(max),
+    @date_Sent datetime, @event_CreateddateTime datetime, @notification_Id bigint OUTPUT
+AS
+INSERT INTO Notification_Detail (Method, Recipient, Subject, Message, Date_Sent, Event_CreatedDateTime)
+VALUES (@method, @recipient, @subject, @Message, @date_Sent, @event_CreateddateTime);
+SET @notification_Id = SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE getImageDatabyEventID @EventID nvarchar(100)
+AS
+SELECT EN.Endorsement_Id, EN.Image_Type, EN.Signature AS Image_Data
+FROM Event E INNER JOIN Endorsement EN ON EN.Endorsement_Id = E.Endorsement_Id
+WHERE E.Event_Id = @EventID
+GO
+CREATE PROCEDURE GetLanritorUsers
+AS
+SELECT * FROM LANRITOR_User ORDER BY LANRITOR_User_Id
+GO
+CREATE PROCEDURE getPod @DateofPOD datetime
+AS
+SELECT E.Event_Id, E.Event_Status_Id, E.Task_Id, W.Barcode AS Waybill, E.Parcel_Id, E.Event_Datetime, E.POD_Datetime, EN.Signature, EN.Comments
+FROM Event E LEFT JOIN Waybill W ON W.Waybill_Id = E.Waybill_Id LEFT JOIN Endorsement EN ON EN.Endorsement_Id = E.Endorsement_Id
+WHERE E.Event_Datetime >= @DateofPOD
+ORDER BY E.Event_Id
+GO
+CREATE PROCEDURE getPodPending @DateofPOD datetime
+AS
+SELECT E.Event_Id, E.Event_Status_Id, E.Task_Id, W.Barcode AS Waybill, E.Parcel_Id, E.Event_Datetime, EN.Signature, EN.Comments
+FROM Event E LEFT JOIN Waybill W ON W.Waybill_Id = E.Waybill_Id LEFT JOIN Endorsement EN ON EN.Endorsement_Id = E.Endorsement_Id
+WHERE E.Event_Datetime >= @DateofPOD AND E.Event_Status_Id = 1
+ORDER BY E.Event_Id
+GO
+CREATE PROCEDURE getLinkedIdentityNumbers @DateofPOD datetime
+AS
+SELECT DISTINCT T.Task_Id, T.Identity_Number
+FROM Task T INNER JOIN Event E ON E.Task_Id = T.Task_Id
+WHERE T.Identity_Number IS NOT NULL AND E.Event_Datetime >= @DateofPOD
+ORDER BY T.Task_Id
+GO
+CREATE PROCEDURE getEvent @Event_Datetime datetime, @companyId int
+AS
+SELECT * FROM Event WHERE Event_Datetime >= @Event_Datetime AND Company_Id = @companyId ORDER BY Event_Id
+GO
+CREATE PROCEDURE updateLinkedIdentityNumbers @TaskID nvarchar(100), @IdentityNumber nvarchar(100)
+AS
+UPDATE Task SET Identity_Number = @IdentityNumber WHERE Task_Id = @TaskID
+GO
+CREATE PROCEDURE UpdatePOD @WaybillID nvarchar(100)
+AS
+UPDATE Event SET Event_Status_Id = 3, POD_Datetime = GETDATE() WHERE Waybill_Id = @WaybillID
+GO
+CREATE PROCEDURE UpdatePODStatus @WaybillID nvarchar(100), @StatusID int
+AS
+UPDATE Event SET Event_Status_Id = @StatusID WHERE Waybill_Id = @WaybillID
+GO
+CREATE PROCEDURE GetShipmentbyShipmentId @ShipmentID nvarchar(100)
+AS
+SELECT * FROM Shipment WHERE Shipment_Id = @ShipmentID
+GO
+CREATE PROCEDURE getEndorsementsforeDocs
+AS
+SELECT EN.Signature, EN.Endorsement_Id, W.Barcode, E.Event_Datetime, EN.Comments, T.Customer_Code, T.Identity_Number, EN.Latitude,
+    EN.Longitude, S.Shipment_Reference, S.Shipment_Type_Id, T.Task_Profile
+FROM Event E INNER JOIN Endorsement EN ON EN.Endorsement_Id = E.Endorsement_Id INNER JOIN Task T ON T.Task_Id = E.Task_Id
+    LEFT JOIN Waybill W ON W.Waybill_Id = E.Waybill_Id LEFT JOIN Shipment S ON S.Shipment_Id = E.Shipment_Id
+WHERE E.Event_Type_Id = 34 AND E.Event_Status_Id = 1
+ORDER BY EN.Endorsement_Id
+GO
+CREATE PROCEDURE UpdateEdocsEventStatus @ShipmentBarCode nvarchar(100), @EventStatusId int
+AS
+UPDATE Event SET Event_Status_Id = @EventStatusId
+WHERE Event_Type_Id = 34 AND Task_Id IN (SELECT Task_Id FROM Shipment WHERE Shipment_Barcode = @ShipmentBarCode)
+GO
+CREATE PROCEDURE Flite.GetDeliveryDebrief
+AS
+SELECT E.Event_Id, T.Manifest_Id AS Delivery_Manifest_Number, T.TaskReference AS Delivery_Note_Number, E.Parcel_Id,
+    E.Exception_Type_Code, E.Event_Datetime
+FROM Event E INNER JOIN Task T ON T.Task_Id = E.Task_Id
+WHERE E.Event_Status_Id = 1 AND T.Task_Type_Id = 2
+ORDER BY E.Event_Id
+GO
+CREATE PROCEDURE Flite.DebriefDeliveryManifest @LoggedInUser nvarchar(100), @EventSource nvarchar(100), @DeliveryManifestNumber nvarchar(100),
+    @DeliveryNoteNumber nvarchar(100), @DeliveryNoteReason nvarchar(200), @IsDNDebriefed bit, @DeliveryNoteLineNumber nvarchar(100),
+    @DeliveryNoteLineReason nvarchar(200), @IsDNLDebriefed bit, @FailedQuantity decimal(18,2), @DeliveredQuantity decimal(18,2)
+AS
+INSERT INTO Delivery_Debrief (Logged_In_User, Event_Source, Delivery_Manifest_Number, Delivery_Note_Number, Delivery_Note_Reason, Is_DN_Debriefed,
+    Delivery_Note_Line_Number, Delivery_Note_Line_Reason, Is_DNL_Debriefed, Failed_Quantity, Delivered_Quantity)
+VALUES (@LoggedInUser, @EventSource, @DeliveryManifestNumber, @DeliveryNoteNumber, @DeliveryNoteReason, @IsDNDebriefed,
+    @DeliveryNoteLineNumber, @DeliveryNoteLineReason, @IsDNLDebriefed, @FailedQuantity, @DeliveredQuantity)
+GO

@@ -40,6 +40,21 @@ namespace Lanritor.Tests
             }
         }
 
+        /// <summary>Inserts one row, as the mobile devices do; pairs of column and value.</summary>
+        public static void Insert(string table, params object[] columnsAndValues)
+        {
+            string columns = "", values = "";
+            object[] parameters = new object[columnsAndValues.Length];
+            for (int i = 0; i < columnsAndValues.Length; i += 2)
+            {
+                columns += (i == 0 ? "" : ", ") + columnsAndValues[i];
+                values += (i == 0 ? "" : ", ") + "@" + columnsAndValues[i];
+                parameters[i] = "@" + columnsAndValues[i];
+                parameters[i + 1] = columnsAndValues[i + 1];
+            }
+            Query("INSERT INTO " + table + " (" + columns + ") VALUES (" + values + ")", parameters);
+        }
+
         /// <summary>Each row of a query as its values joined by '|'.</summary>
         public static string[] Rows(string sql, params object[] parameters)
         {

@@ -16,6 +16,14 @@ namespace Lanritor.Tests
         }
 
         [Fact]
+        public void GetDataRow_RunsAProcedureAndReturnsItsFirstRowOrNull()
+        {
+            DatabaseFixture.Insert("LANRITOR_User", "LANRITOR_User_Id", 1, "Application_User_Id", "first user");
+            Assert.Equal("first user", Db.GetDataRow("GetLanritorUsers")["Application_User_Id"]);
+            Assert.Null(Db.GetDataRow("getManifestbyID"));
+        }
+
+        [Fact]
         public void InsertWithGetId_ReturnsEachNewIdentity()
         {
             int first = Db.Insert("INSERT INTO ServiceNotification (ServiceName) VALUES ('identity')", true);
