@@ -786,3 +786,231 @@ INSERT INTO Delivery_Debrief (Logged_In_User, Event_Source, Delivery_Manifest_Nu
 VALUES (@LoggedInUser, @EventSource, @DeliveryManifestNumber, @DeliveryNoteNumber, @DeliveryNoteReason, @IsDNDebriefed,
     @DeliveryNoteLineNumber, @DeliveryNoteLineReason, @IsDNLDebriefed, @FailedQuantity, @DeliveredQuantity)
 GO
+-- Names of parcel and shipment statuses (Endorsed, Scanned Depot, Cancelled, Returned, ...).
+CREATE TABLE Status (
+    Status_Id int PRIMARY KEY,
+    Description nvarchar(100)
+)
+GO
+-- Event_Type is the kind of event: SOT (start of task), EOT (end of task) or EDIT (waybill edited).
+CREATE TABLE Event_Type (
+    Event_Type_Id int PRIMARY KEY,
+    Event_Type nvarchar(100),
+    Event_Code nvarchar(100),
+    Event_Description nvarchar(200)
+)
+GO
+CREATE TABLE Suburb (
+    Postal_Code nvarchar(100),
+    Suburb_Name nvarchar(100)
+)
+GO
+-- Events of collection tasks whose collection manifest is gone are set aside as debriefed.
+CREATE PROCEDURE ValidCollManifest
+AS
+UPDATE Event SET Event_Status_Id = 2, Debrief_Datetime = GETDATE()
+WHERE Event_Status_Id = 1
+    AND Task_Id IN (SELECT Task_Id FROM Task WHERE Manifest_Id LIKE 'C%' AND Manifest_Id NOT IN (SELECT Manifest_Id FROM Manifest))
+GO
+CREATE PROCEDURE getDebriefCollManifest
+AS
+SELECT T.Manifest_Id, CASE WHEN T.Is_Direct_Delivery = 1 THEN 'YES' ELSE 'NO' END AS DirectDelivery, B.Branch_Code AS OrginCode,
+    U.Application_User_Id AS Driver_Code, T.Task_Id, T.Task_Profile, T.TaskReference, E.Event_Type_Id, T.Postal_Code, ST.Service_Type_Code,
+    E.Event_Datetime, M.DebriefBranchCode, E.Exception_Type_Code, T.Cash_Amount AS CashAmount, T.Identity_Number AS IDnumber,
+    T.Cost_Centre AS CostCentre
+FROM Event E INNER JOIN Task T ON T.Task_Id = E.Task_Id INNER JOIN Manifest M ON M.Manifest_Id = T.Manifest_Id
+    LEFT JOIN Branch B ON B.Branch_Id = M.Branch_Id LEFT JOIN LANRITOR_User U ON U.LANRITOR_User_Id = M.LANRITOR_User_Id
+    LEFT JOIN Service_Type ST ON ST.Service_Type_Id = T.Service_Type_Id
+WHERE E.Event_Status_Id = 1 AND T.Manifest_Id LIKE 'C%'
+ORDER BY T.Task_Id, E.Event_Id
+GO
+-- Ad-hoc collections are tasks of type 3; their shipments carry the collection.
+CREATE PROCEDURE GetAdhocCollManifest
+AS
+SELECT DISTINCT T.Task_Id AS TaskId, B.Branch_Code AS BranchCode, R.Route_Code AS RouteCode, M.Manifest_Date AS ManifestDate,
+    M.Registration_No AS VehicleCode, U.Application_User_Id AS DriverCode
+FROM Task T INNER JOIN Manifest M ON M.Manifest_Id = T.Manifest_Id LEFT JOIN Branch B ON B.Branch_Id = M.Branch_Id
+    LEFT JOIN Route R ON R.Route_Id = M.Route_Id LEFT JOIN LANRITOR_User U ON U.LANRITOR_User_Id = M.LANRITOR_User_Id
+WHERE T.Task_Type_Id = 3 AND T.Task_Id IN (SELECT Task_Id FROM Event WHERE Event_Status_Id = 1)
+ORDER BY T.Task_Id
+GO
+CREATE PROCEDURE getAdhocColl
+AS
+SELECT S.Shipment_Barcode AS waybillNumber, T.Account_Name AS accountReference, S.Shipment_Date AS collectionDate, SA.Name AS consignorName,
+    SA.Address1 AS collectionStreet, SA.Suburb AS collectionSuburb, SA.Postal_Code AS collectionPostalCode,
+    SA.Contact_Name AS collectionContactPerson, SA.Contact_Tel AS collectionContactNumber, RA.Name AS consigneeName,
+    RA.Address1 AS deliveryBuilding, RA.Address2 AS deliveryStreet, RA.Suburb AS deliverySuburb, RA.City AS deliveryCity,
+    RA.Postal_Code AS deliveryPostalCode, RA.Contact_Name AS deliveryContactPerson, RA.Contact_Tel AS deliveryContactNumber,
+    ST.Service_Type_Code AS serviceTypeCode, T.Manifest_Id AS manifestReference, S.Shipment_Id
+FROM Shipment S INNER JOIN Task T ON T.Task_Id = S.Task_Id
+    LEFT JOIN Shipment_Address SA ON SA.Shipment_Address_Id = S.Shmt_Sender_Addr_Id
+    LEFT JOIN Shipment_Address RA ON RA.Shipment_Address_Id = S.Shmt_Receiver_Addr_Id
+    LEFT JOIN Service_Type ST ON ST.Service_Type_Id = S.Service_Type_Id
+WHERE T.Task_Type_Id = 3 AND S.Parent_Shipment_Id IS NULL AND T.Task_Id IN (SELECT Task_Id FROM Event WHERE Event_Status_Id = 1)
+ORDER BY S.Shipment_Barcode
+GO
+CREATE PROCEDURE getAdhocParcelShipment @ShipmentId nvarchar(100)
+AS
+SELECT Shipment_Barcode AS ParcelNumber FROM Shipment WHERE Parent_Shipment_Id = @ShipmentId ORDER BY Shipment_Barcode
+GO
+CREATE PROCEDURE getSuburbByPostalCode @PostalCode nvarchar(100)
+AS
+SELECT Suburb_Name FROM Suburb WHERE Postal_Code = @PostalCode
+GO
+CREATE PROCEDURE getDeliverySheetDebrief
+AS
+SELECT E.Event_Type_Id, E.Event_Id, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, PType.Shipment_Type_Code AS ParentShmtType,
+    PS.Shipment_Reference AS ParentShmtRef, SStatus.Description AS Shipment_Status, ISNULL(T.Task_Type_Id, 0) AS Task_Type_Id, T.Task_Profile,
+    ISNULL(S.Expected_Quantity, 0) AS Expected_Quantity, ISNULL(S.Loaded_Quantity, 0) AS Actual_Quantity,
+    CASE WHEN E.Endorsement_Id IS NULL THEN 0 ELSE ISNULL(S.Expected_Quantity, 0) - ISNULL(S.Loaded_Quantity, 0) END AS Endorsed_Quantity,
+    T.Manifest_Id, ISNULL(P.Barcode, '') AS Parcel_Id, E.Exception_Type_Code, PStatus.Description AS ParcelStatus, T.Cash_Amount AS CashAmount,
+    '' AS Mpesa, T.Cost_Centre AS CostCentre, T.Identity_Number AS IDNumber, U.Application_User_Id AS Driver_Code, T.Task_Id, T.TaskReference,
+    E.Waybill_Id, E.Shipment_Id, E.Event_Datetime
+FROM Event E INNER JOIN Task T ON T.Task_Id = E.Task_Id LEFT JOIN Manifest M ON M.Manifest_Id = T.Manifest_Id
+    LEFT JOIN LANRITOR_User U ON U.LANRITOR_User_Id = M.LANRITOR_User_Id
+    LEFT JOIN Parcel P ON P.Parcel_Id = E.Parcel_Id LEFT JOIN Status PStatus ON PStatus.Status_Id = P.Parcel_Status_Id
+    LEFT JOIN Shipment S ON S.Shipment_Id = E.Shipment_Id LEFT JOIN Shipment_Type SType ON SType.Shipment_Type_Id = S.Shipment_Type_Id
+    LEFT JOIN Status SStatus ON SStatus.Status_Id = S.Shipment_Status_Id LEFT JOIN Shipment PS ON PS.Shipment_Id = S.Parent_Shipment_Id
+    LEFT JOIN Shipment_Type PType ON PType.Shipment_Type_Id = PS.Shipment_Type_Id
+WHERE E.Event_Status_Id = 1 AND T.Manifest_Id LIKE 'D%'
+ORDER BY T.Task_Id, P.Barcode, E.Event_Id
+GO
+CREATE PROCEDURE GetExceptionByShipment @ShipmentRef nvarchar(100)
+AS
+SELECT E.Exception_Type_Code FROM Event E INNER JOIN Shipment S ON S.Shipment_Id = E.Shipment_Id
+WHERE S.Shipment_Reference = @ShipmentRef AND E.Exception_Type_Code IS NOT NULL
+GO
+CREATE PROCEDURE getExceptionByParcel @ParcelID nvarchar(100)
+AS
+SELECT E.Exception_Type_Code FROM Event E INNER JOIN Parcel P ON P.Parcel_Id = E.Parcel_Id
+WHERE P.Barcode = @ParcelID AND E.Exception_Type_Code IS NOT NULL
+GO
+CREATE PROCEDURE UpdateTaskReference @ShipmentBarcode nvarchar(100), @TaskReference nvarchar(100)
+AS
+UPDATE Shipment SET Task_Id = (SELECT MAX(Task_Id) FROM Task WHERE TaskReference = @TaskReference) WHERE Shipment_Barcode = @ShipmentBarcode
+GO
+CREATE PROCEDURE GetEditWaybillDebrief
+AS
+SELECT W.Barcode AS WaybillNumber, W.Waybill_Date, ST.Service_Type_Code AS ServiceType, W.Sender_Name AS ConsignorName,
+    W.Sender_Address1 AS ConsignorBuilding, W.Sender_Address2 AS ConsignorStreet, W.Sender_Suburb AS ConsignorSuburb,
+    W.Sender_Town AS ConsignorCity, W.Sender_Postal_Code AS ConsignorPostalCode, W.Sender_Contact AS ConsignorContactName,
+    W.Sender_Tel AS ConsignorContactTel, W.Number_Of_Parcels AS NumberOfItems, '' AS ConsigneeSite, W.Recipient_Name AS ConsigneeName,
+    W.Recipient_Address1 AS ConsigneeBuilding, W.Recipient_Address2 AS ConsigneeStreet, W.Recipient_Suburb AS ConsigneeSuburb,
+    W.Recipient_Town AS ConsigneeCity, W.Recipient_Postal_Code AS ConsigneePostalCode, W.Recipient_Contact AS ConsigneeContactName,
+    W.Recipient_Tel AS ConsigneeContactTel, E.Task_Id, W.Weight
+FROM Event E INNER JOIN Event_Type ET ON ET.Event_Type_Id = E.Event_Type_Id INNER JOIN Waybill W ON W.Waybill_Id = E.Waybill_Id
+    LEFT JOIN Service_Type ST ON ST.Service_Type_Id = W.Service_Type_Id
+WHERE ET.Event_Type = 'EDIT' AND E.Event_Status_Id = 1
+ORDER BY W.Barcode
+GO
+CREATE PROCEDURE GetMobileEventDebrief
+AS
+SELECT E.Event_Id, ET.Event_Type, ET.Event_Code, ET.Event_Description, E.Event_Datetime AS Event_DateTime, B.Branch_Code, R.Route_Code,
+    U.Application_User_Id AS Driver_Code, T.Task_Profile, E.Event_Type_Id, T.Manifest_Id, E.Task_Id, E.Endorsement_Id, E.Customer_Feedback_Id,
+    E.Shipment_Id, E.Waybill_Id, E.Parcel_Id, T.Manifest_Id AS Manifest_Ref, M.Manifest_Date, 0 AS Total_Volume, T.Route_Seq AS Line_Number,
+    CASE WHEN T.Is_Direct_Delivery = 1 THEN 'YES' ELSE 'NO' END AS Direct_Delivery, T.Manifest_Id AS Delivery_Manifest_Number
+FROM Event E INNER JOIN Event_Type ET ON ET.Event_Type_Id = E.Event_Type_Id LEFT JOIN Task T ON T.Task_Id = E.Task_Id
+    LEFT JOIN Manifest M ON M.Manifest_Id = T.Manifest_Id LEFT JOIN Branch B ON B.Branch_Id = M.Branch_Id
+    LEFT JOIN Route R ON R.Route_Id = M.Route_Id LEFT JOIN LANRITOR_User U ON U.LANRITOR_User_Id = M.LANRITOR_User_Id
+WHERE ET.Event_Type = 'EOT' AND E.Event_Status_Id = 1
+ORDER BY E.Event_Id
+GO
+CREATE PROCEDURE GetSOTEventDebrief
+AS
+SELECT T.Manifest_Id AS ManifestNumber, E.Event_Id, ET.Event_Type, ET.Event_Code, ET.Event_Description, E.Event_Datetime AS Event_DateTime,
+    B.Branch_Code
+FROM Event E INNER JOIN Event_Type ET ON ET.Event_Type_Id = E.Event_Type_Id LEFT JOIN Task T ON T.Task_Id = E.Task_Id
+    LEFT JOIN Manifest M ON M.Manifest_Id = T.Manifest_Id LEFT JOIN Branch B ON B.Branch_Id = M.Branch_Id
+WHERE ET.Event_Type = 'SOT' AND E.Event_Status_Id = 1
+ORDER BY E.Event_Id
+GO
+CREATE PROCEDURE UpdateEventByParcelNumber @ParcelNumber nvarchar(100)
+AS
+UPDATE Event SET Event_Status_Id = 2, Debrief_Datetime = GETDATE() WHERE Parcel_Id IN (SELECT Parcel_Id FROM Parcel WHERE Barcode = @ParcelNumber)
+GO
+CREATE PROCEDURE GetEndorsementByTaskId @ParcelId nvarchar(100), @TaskId nvarchar(100), @EventTypeId int
+AS
+SELECT Endorsement_Id AS Endorsement_ID, Image_Type, Comments AS Endorsement_Comment, Endorsement_Reference, Failure_Reason_Code,
+    Failure_Reason, Failure_Description
+FROM Endorsement
+WHERE Task_Id = @TaskId AND Endorsement_Type_Id = @EventTypeId AND (ISNULL(@ParcelId, '') = '' OR Parcel_Id = @ParcelId)
+ORDER BY Endorsement_Id
+GO
+CREATE PROCEDURE GetWaybillById @WaybillId nvarchar(100)
+AS
+SELECT W.Waybill_Id, W.Barcode AS Waybill_Number, W.Waybill_Date, WS.Description AS Waybill_Status, ST.Service_Type_Code AS Service_Type,
+    T.Shipper_Reference, T.Cost_Centre, T.Identity_Number, 0 AS Total_Bags, 1 AS Total_Waybills, W.Number_Of_Parcels AS Total_Parcels,
+    W.Weight AS Total_Mass, 0 AS Total_Volume, '' AS Consignor_Site_Code, W.Sender_Name AS Consignor_Name,
+    W.Sender_Address1 AS Consignor_Building, W.Sender_Address2 AS Consignor_Street, W.Sender_Suburb AS Consignor_Suburb,
+    W.Sender_Town AS Consignor_City, W.Sender_Postal_Code AS Consignor_Post_Code, W.Sender_Contact AS Consignor_Contact,
+    W.Sender_Tel AS Consignor_Tel, '' AS Consignor_Cell, '' AS Sending_Instructions, T.Cash_Amount AS Collection_Amount_Required,
+    T.Cash_Amount AS Expected_Collection_Amount, '' AS Actual_Collection_Amount, '' AS Consignee_Site_Code,
+    W.Recipient_Name AS Consignee_Name, W.Recipient_Address1 AS Consignee_Building, W.Recipient_Address2 AS Consignee_Street,
+    W.Recipient_Suburb AS Consignee_Suburb, W.Recipient_Town AS Consignee_City, W.Recipient_Postal_Code AS Consignee_Post_Code,
+    W.Recipient_Contact AS Consignee_Contact_Name, W.Recipient_Tel AS Consignee_Tel, '' AS Consignee_Cell,
+    W.Special_Instruction AS Receiving_Instructions, '' AS Actual_Delivery_Amount
+FROM Waybill W LEFT JOIN Status WS ON WS.Status_Id = W.Waybill_Status_Id LEFT JOIN Service_Type ST ON ST.Service_Type_Id = W.Service_Type_Id
+    LEFT JOIN Task T ON T.Task_Id = W.Delivery_Id
+WHERE W.Waybill_Id = @WaybillId
+GO
+CREATE PROCEDURE GetParcelById @ParcelId nvarchar(100)
+AS
+SELECT P.Barcode AS Parcel_Number, 0 AS Parcel_Mass, 0 AS Parcel_Length, 0 AS Parcel_Width, 0 AS Parcel_Height, S.Description AS Parcel_Status
+FROM Parcel P LEFT JOIN Status S ON S.Status_Id = P.Parcel_Status_Id
+WHERE P.Parcel_Id = @ParcelId
+GO
+CREATE PROCEDURE GetParcelByWaybillId @WaybillId nvarchar(100)
+AS
+SELECT P.Barcode AS Parcel_Number, 0 AS Parcel_Mass, 0 AS Parcel_Length, 0 AS Parcel_Width, 0 AS Parcel_Height, S.Description AS Parcel_Status
+FROM Parcel P LEFT JOIN Status S ON S.Status_Id = P.Parcel_Status_Id
+WHERE P.Waybill_Id = @WaybillId AND ISNULL(S.Description, '') <> 'Cancelled'
+ORDER BY P.Barcode
+GO
+CREATE PROCEDURE GetCancelledParcelByWaybillId @WaybillId nvarchar(100)
+AS
+SELECT P.Barcode AS Parcel_Number, 0 AS Parcel_Mass, 0 AS Parcel_Length, 0 AS Parcel_Width, 0 AS Parcel_Height, S.Description AS Parcel_Status
+FROM Parcel P INNER JOIN Status S ON S.Status_Id = P.Parcel_Status_Id
+WHERE P.Waybill_Id = @WaybillId AND S.Description = 'Cancelled'
+ORDER BY P.Barcode
+GO
+CREATE PROCEDURE GetShipmentParcelById @ShipmentId nvarchar(100)
+AS
+SELECT C.Shipment_Barcode AS Parcel_Number, C.Weight AS Parcel_Mass, 0 AS Parcel_Length, 0 AS Parcel_Width, 0 AS Parcel_Height,
+    S.Description AS Parcel_Status
+FROM Shipment C LEFT JOIN Status S ON S.Status_Id = C.Shipment_Status_Id
+WHERE C.Parent_Shipment_Id = @ShipmentId
+ORDER BY C.Shipment_Barcode
+GO
+CREATE PROCEDURE GetEOTShipmentById @ShipmentId nvarchar(100)
+AS
+SELECT S.Shipment_Level, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, PType.Shipment_Type_Code AS ParentShmtType,
+    PS.Shipment_Reference AS ParentShmtRef
+FROM Shipment S LEFT JOIN Shipment_Type SType ON SType.Shipment_Type_Id = S.Shipment_Type_Id
+    LEFT JOIN Shipment PS ON PS.Shipment_Id = S.Parent_Shipment_Id LEFT JOIN Shipment_Type PType ON PType.Shipment_Type_Id = PS.Shipment_Type_Id
+WHERE S.Shipment_Id = @ShipmentId
+GO
+CREATE PROCEDURE GetEOTShipmentByTaskId @TaskId nvarchar(100)
+AS
+SELECT S.Shipment_Level, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, PType.Shipment_Type_Code AS ParentShmtType,
+    PS.Shipment_Reference AS ParentShmtRef
+FROM Shipment S LEFT JOIN Shipment_Type SType ON SType.Shipment_Type_Id = S.Shipment_Type_Id
+    LEFT JOIN Shipment PS ON PS.Shipment_Id = S.Parent_Shipment_Id LEFT JOIN Shipment_Type PType ON PType.Shipment_Type_Id = PS.Shipment_Type_Id
+WHERE S.Task_Id = @TaskId
+ORDER BY S.Shipment_Reference
+GO
+CREATE PROCEDURE GetEOTCOLLShipmentByTaskId @TaskId nvarchar(100)
+AS
+SELECT S.Shipment_Level, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, '' AS ParentShmtType, '' AS ParentShmtRef
+FROM Shipment S LEFT JOIN Shipment_Type SType ON SType.Shipment_Type_Id = S.Shipment_Type_Id
+WHERE S.Task_Id = @TaskId AND S.Parent_Shipment_Id IS NULL
+ORDER BY S.Shipment_Reference
+GO
+CREATE PROCEDURE GetEOTShipmenTDELRETById @TaskId nvarchar(100)
+AS
+SELECT S.Shipment_Level, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, PType.Shipment_Type_Code AS ParentShmtType,
+    PS.Shipment_Reference AS ParentShmtRef
+FROM Shipment S INNER JOIN Status St ON St.Status_Id = S.Shipment_Status_Id LEFT JOIN Shipment_Type SType ON SType.Shipment_Type_Id = S.Shipment_Type_Id
+    LEFT JOIN Shipment PS ON PS.Shipment_Id = S.Parent_Shipment_Id LEFT JOIN Shipment_Type PType ON PType.Shipment_Type_Id = PS.Shipment_Type_Id
+WHERE S.Task_Id = @TaskId AND St.Description = 'Returned'
+ORDER BY S.Shipment_Reference
+GO

@@ -1052,6 +1052,8 @@ namespace LANRITOR.DataLayer.DataObjects
                             endorsementId = dr["Endorsement_Id"].ToString();
                             feedbackid = dr["Customer_Feedback_Id"].ToString();
                             shipmentId = dr["Shipment_Id"].ToString();
+                            waybillId = dr["Waybill_Id"].ToString();
+                            parcelId = dr["Parcel_Id"].ToString();
                             Manifests man = new Manifests();
                             man.Manifest_Reference = dr["Manifest_Ref"].ToString();
                             man.ManifestDateTime = dr["Manifest_Date"].ToString();
