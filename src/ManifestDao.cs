@@ -226,7 +226,7 @@ namespace LANRITOR.DataLayer.DataObjects
             try
             {
                 object objret;
-                string strqury = "select count(*) from Expected_Parcel where Parcel_Id  = '"
+                string strqury = "select count(*) from Parcel where Parcel_Id  = '"
                     + EscapeSqlValue(parcelId) + "'";
                 objret = Db.GetScalar(strqury);
                 // Only the parcel id filters the query; the waybill id plays no part.
@@ -249,7 +249,7 @@ namespace LANRITOR.DataLayer.DataObjects
             try
             {
                 object objret;
-                string strqury = "select count(*) from Parcel where Parcel_Id  = '"
+                string strqury = "select count(*) from Expected_Parcel where Parcel_Id  = '"
                     + EscapeSqlValue(parcelId) + "'";
                 objret = Db.GetScalar(strqury);
                 // Only the parcel id filters the query; the waybill id plays no part.

@@ -121,10 +121,10 @@ namespace Lanritor.Tests
             Assert.False(dao.checkTaskAvailability("C9301", "REF9999"));
             Assert.True(dao.checkExpectedWaybillAvailability("EW9301", ""));
             Assert.False(dao.checkExpectedWaybillAvailability("W9301", ""));
-            Assert.True(dao.checkParcelAvailability("EP9301", ""));
-            Assert.False(dao.checkParcelAvailability("P9301A", ""));
-            Assert.True(dao.checkExpectedParcelAvailability("P9301A", ""));
-            Assert.False(dao.checkExpectedParcelAvailability("EP9301", ""));
+            Assert.True(dao.checkParcelAvailability("P9301A", ""));
+            Assert.False(dao.checkParcelAvailability("EP9301", ""));
+            Assert.True(dao.checkExpectedParcelAvailability("EP9301", ""));
+            Assert.False(dao.checkExpectedParcelAvailability("P9301A", ""));
             Assert.True(dao.getManifestByID("C9301"));
             Assert.False(dao.getManifestByID("C9399"));
             Assert.True(dao.ValidateLanritorUser("C9302"));
