@@ -69,11 +69,14 @@ namespace LANRITOR.DataLayer.DataObjects
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
                     string manifestId = ds.Tables[0].Rows[i]["Manifest_Id"].ToString();
+                    hawbnumber = "";
+                    parcelNumber = "";
+                    numberOfItems = 0;
                     directdelivery = ds.Tables[0].Rows[i]["DirectDelivery"].ToString();
-                    // directMani is assigned only for direct deliveries. It gets the "D" prefix
-                    // used by delivery manifest IDs, so "1234" becomes "D1234". Otherwise it keeps
-                    // its earlier value.
+                    // For direct deliveries directMani gets the "D" prefix used by delivery
+                    // manifest IDs, so "1234" becomes "D1234". Otherwise it is empty.
                     if (directdelivery.ToUpper() == "YES") directMani = "D" + manifestId;
+                    else directMani = string.Empty;
                     orgBranch = ds.Tables[0].Rows[i]["OrginCode"].ToString();
                     driverCode = ds.Tables[0].Rows[i]["Driver_Code"].ToString();
                     // Only IDs starting with "C" are copied into manifestNumber, with the prefix
@@ -112,6 +115,9 @@ namespace LANRITOR.DataLayer.DataObjects
                         cashOnDeliveryAmount = "";
                         debriefingBranch = ds.Tables[0].Rows[i]["DebriefBranchCode"].ToString();
                         mpesaNumber = "";
+                        cashAmount = "";
+                        ID = "";
+                        costCentre = "";
                         if (ds.Tables[0].Rows[i]["Exception_Type_Code"].ToString() == "") excpCode = "DL";
                         else excpCode = ds.Tables[0].Rows[i]["Exception_Type_Code"].ToString();
                         shipmentdescreption = "";
@@ -136,6 +142,7 @@ namespace LANRITOR.DataLayer.DataObjects
                         cashOnDeliveryAmount = "";
                         debriefingBranch = ds.Tables[0].Rows[i]["DebriefBranchCode"].ToString();
                         mpesaNumber = "";
+                        excpCode = "";
                         parceldesc = "";
                         shipmentdescreption = "";
                     }
