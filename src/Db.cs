@@ -68,17 +68,15 @@ namespace LANRITOR.DataLayer.DataObjects {
                     int id = -1;
                     if (getId) {
                         string getSQL;
-                        // dataProvider is fixed to SqlClient, so only the SCOPE_IDENTITY branch
-                        // ever runs.
+                        // dataProvider is fixed to SqlClient, so only its branch ever runs.
                         switch (dataProvider) {
                             case "System.Data.OleDb":
                                 getSQL = "SELECT @@IDENTITY";
                                 break;
                             case "System.Data.SqlClient":
-                                // SCOPE_IDENTITY works only because the batch is on the same
-                                // connection; it is issued as a separate command, so it may give
-                                // NULL, which would make int.Parse throw.
-                                getSQL = "SELECT SCOPE_IDENTITY()";
+                                // A separate batch is another scope, so SCOPE_IDENTITY would give
+                                // NULL; @@IDENTITY is the last identity of this connection.
+                                getSQL = "SELECT @@IDENTITY";
                                 break;
                             case "System.Data.OracleClient":
                                 getSQL = "SELECT MySequence.NEXTVAL FROM DUAL";

@@ -43,15 +43,20 @@ namespace SqlServerStandIn
         private static readonly Regex ExecProcedure = new Regex(@"^\s*(?:EXEC(?:UTE)?\s+)?([\w\.\[\]]+)\s*;?\s*$", Options);
         private static readonly Regex SetParameter = new Regex(@"^\s*SET\s+(@\w+)\s*=\s*(.+)$", Options);
         private static readonly Regex SelectTop = new Regex(@"^(\s*SELECT\s+)TOP\s*\(?\s*(\d+)\s*\)?\s+(.*)$", Options);
+        private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+(?:INTO\s+)?\[?(\w+)\]?", Options);
         private static readonly Regex UpdateFrom = new Regex(@"^\s*UPDATE\s+(\[?\w+\]?)\s+SET\s+((?:(?!\bWHERE\b)[^()])+?)\s+FROM\s+(.+?)\s+WHERE\s+(.+)$", Options);
 
         private readonly SqliteConnection connection;
+        // @@IDENTITY is the connection's last identity; SCOPE_IDENTITY() that of the running batch or procedure.
+        private object identity = DBNull.Value, scopeIdentity = DBNull.Value;
 
         public SqlEngine(string databasePath)
         {
             connection = new SqliteConnection("Data Source=" + databasePath + ";Default Timeout=30;Pooling=False");
             connection.Open();
             connection.CreateFunction("GETDATE", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
+            connection.CreateFunction("SCOPE_IDENTITY", () => scopeIdentity);
+            connection.CreateFunction("CONNECTION_IDENTITY", () => identity);
             Run("CREATE TABLE IF NOT EXISTS StandInProcedure (Name TEXT PRIMARY KEY, Definition TEXT)", null);
         }
 
@@ -120,6 +125,7 @@ namespace SqlServerStandIn
 
         private void RunStatements(string text, Dictionary<string, object> parameters, BatchResult result)
         {
+            scopeIdentity = DBNull.Value;
             foreach (string statement in SplitTopLevel(text, ';'))
             {
                 if (statement.Trim().Length == 0) continue;
@@ -130,7 +136,12 @@ namespace SqlServerStandIn
                     parameters[set.Groups[1].Value] = value.Rows.Count > 0 ? value.Rows[0][0] : DBNull.Value;
                     continue;
                 }
-                result.Statements.Add(Run(Translate(statement), parameters));
+                StatementResult done = Run(Translate(statement), parameters);
+                Match insert = InsertInto.Match(statement);
+                // As on SQL Server, an INSERT into a table with no identity column sets both to NULL.
+                if (insert.Success)
+                    identity = scopeIdentity = done.RecordsAffected > 0 && HasIdentity(insert.Groups[1].Value) ? Run("SELECT last_insert_rowid()", null).Rows[0][0] : DBNull.Value;
+                result.Statements.Add(done);
             }
         }
 
@@ -175,7 +186,7 @@ namespace SqlServerStandIn
             sql = Regex.Replace(sql, @"\(\s*max\s*\)", "", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\b(?:big)?int\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)(?:\s+NOT\s+NULL)?\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
-            sql = Regex.Replace(sql, @"\bSCOPE_IDENTITY\s*\(\s*\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"@@IDENTITY\b", "CONNECTION_IDENTITY()", RegexOptions.IgnoreCase);
             Match top = SelectTop.Match(sql);
             if (top.Success) sql = top.Groups[1].Value + top.Groups[3].Value.TrimEnd() + " LIMIT " + top.Groups[2].Value;
             Match update = UpdateFrom.Match(sql);
@@ -187,6 +198,14 @@ namespace SqlServerStandIn
                     + update.Groups[3].Value + " WHERE " + update.Groups[4].Value + ")";
             }
             return sql;
+        }
+
+        /// <summary>A T-SQL IDENTITY primary key is SQLite's INTEGER PRIMARY KEY (see Translate).</summary>
+        private bool HasIdentity(string table)
+        {
+            StatementResult found = Run("SELECT COUNT(*) FROM pragma_table_info(@table) WHERE pk = 1 AND type = 'INTEGER'",
+                new Dictionary<string, object> { { "@table", table } });
+            return (long)found.Rows[0][0] > 0;
         }
 
         private string FindProcedure(string name)
