@@ -685,6 +685,7 @@ CREATE TABLE Delivery_Debrief (
     Delivery_Note_Line_Number nvarchar(100),
     Delivery_Note_Line_Reason nvarchar(200),
     Is_DNL_Debriefed bit,
+    Is_DNL_Endorsed bit,
     Failed_Quantity decimal(18,2),
     Delivered_Quantity decimal(18,2)
 )
@@ -779,12 +780,12 @@ ORDER BY E.Event_Id
 GO
 CREATE PROCEDURE Flite.DebriefDeliveryManifest @LoggedInUser nvarchar(100), @EventSource nvarchar(100), @DeliveryManifestNumber nvarchar(100),
     @DeliveryNoteNumber nvarchar(100), @DeliveryNoteReason nvarchar(200), @IsDNDebriefed bit, @DeliveryNoteLineNumber nvarchar(100),
-    @DeliveryNoteLineReason nvarchar(200), @IsDNLDebriefed bit, @FailedQuantity decimal(18,2), @DeliveredQuantity decimal(18,2)
+    @DeliveryNoteLineReason nvarchar(200), @IsDNLDebriefed bit, @IsDNLEndorsed bit, @FailedQuantity decimal(18,2), @DeliveredQuantity decimal(18,2)
 AS
 INSERT INTO Delivery_Debrief (Logged_In_User, Event_Source, Delivery_Manifest_Number, Delivery_Note_Number, Delivery_Note_Reason, Is_DN_Debriefed,
-    Delivery_Note_Line_Number, Delivery_Note_Line_Reason, Is_DNL_Debriefed, Failed_Quantity, Delivered_Quantity)
+    Delivery_Note_Line_Number, Delivery_Note_Line_Reason, Is_DNL_Debriefed, Is_DNL_Endorsed, Failed_Quantity, Delivered_Quantity)
 VALUES (@LoggedInUser, @EventSource, @DeliveryManifestNumber, @DeliveryNoteNumber, @DeliveryNoteReason, @IsDNDebriefed,
-    @DeliveryNoteLineNumber, @DeliveryNoteLineReason, @IsDNLDebriefed, @FailedQuantity, @DeliveredQuantity)
+    @DeliveryNoteLineNumber, @DeliveryNoteLineReason, @IsDNLDebriefed, @IsDNLEndorsed, @FailedQuantity, @DeliveredQuantity)
 GO
 -- Names of parcel and shipment statuses (Endorsed, Scanned Depot, Cancelled, Returned, ...).
 CREATE TABLE Status (

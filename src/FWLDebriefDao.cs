@@ -45,6 +45,7 @@ namespace LANRITOR.DataLayer.DataObjects
                     new SqlParameter("@DeliveryNoteLineNumber", delNoteLineNo),
                     new SqlParameter("@DeliveryNoteLineReason", delNoteLineReason),
                     new SqlParameter("@IsDNLDebriefed", isDNLDebriefed),
+                    new SqlParameter("@IsDNLEndorsed", isDNLEndorsed),
                     new SqlParameter("@FailedQuantity", failedQty),
                     new SqlParameter("@DeliveredQuantity", deliveredQty)
                 };
