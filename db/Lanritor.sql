@@ -17,9 +17,9 @@ CREATE TABLE LogEvents (
     ExceptionId nvarchar(50)
 )
 GO
-CREATE PROCEDURE InsertLogEvents @LogEvent nvarchar(100), @Waybill nvarchar(50), @Parcel nvarchar(50), @LogDescription nvarchar(max),
-    @ReferenceNumber nvarchar(max), @Comments nvarchar(max), @LogEventType nvarchar(100), @LogEventName nvarchar(max),
-    @StackTrace nvarchar(max), @LogEventDatetime datetime, @ExceptionId nvarchar(50)
+CREATE PROCEDURE InsertLogEvents @LogEvent nvarchar(100) = NULL, @Waybill nvarchar(50) = NULL, @Parcel nvarchar(50) = NULL, @LogDescription nvarchar(max) = NULL,
+    @ReferenceNumber nvarchar(max), @Comments nvarchar(max) = NULL, @LogEventType nvarchar(100) = NULL, @LogEventName nvarchar(max) = NULL,
+    @StackTrace nvarchar(max) = NULL, @LogEventDatetime datetime, @ExceptionId nvarchar(50)
 AS
 INSERT INTO LogEvents (LogEvent, Waybill, Parcel, LogDescription, ReferenceNumber, Comments, LogEventType, LogEventName, StackTrace, EventDateTime, ExceptionId)
 VALUES (@LogEvent, @Waybill, @Parcel, @LogDescription, @ReferenceNumber, @Comments, @LogEventType, @LogEventName, @StackTrace, @LogEventDatetime, @ExceptionId)
@@ -34,8 +34,8 @@ CREATE TABLE WSCallLog (
     CalDateTime datetime
 )
 GO
-CREATE PROCEDURE InsertWSCallLog @WSMethodName nvarchar(200), @ParameterNames nvarchar(max), @ParmeterValues nvarchar(max),
-    @OutputData nvarchar(max), @OutputError nvarchar(max), @CalDateTime datetime
+CREATE PROCEDURE InsertWSCallLog @WSMethodName nvarchar(200) = NULL, @ParameterNames nvarchar(max) = NULL, @ParmeterValues nvarchar(max) = NULL,
+    @OutputData nvarchar(max) = NULL, @OutputError nvarchar(max) = NULL, @CalDateTime datetime
 AS
 INSERT INTO WSCallLog (WSMethodName, ParameterNames, ParmeterValues, OutputData, OutputError, CalDateTime)
 VALUES (@WSMethodName, @ParameterNames, @ParmeterValues, @OutputData, @OutputError, @CalDateTime)
@@ -51,8 +51,8 @@ CREATE TABLE ServiceNotification (
     ManifestCount int
 )
 GO
-CREATE PROCEDURE InsertServiceNotification @ServiceName nvarchar(200), @ServiceDesc nvarchar(max), @ServiceMethod nvarchar(200),
-    @ParamDet nvarchar(max), @startDateTime nvarchar(50), @EndDateTime nvarchar(50), @ManifestCount int
+CREATE PROCEDURE InsertServiceNotification @ServiceName nvarchar(200) = NULL, @ServiceDesc nvarchar(max) = NULL, @ServiceMethod nvarchar(200) = NULL,
+    @ParamDet nvarchar(max) = NULL, @startDateTime nvarchar(50) = NULL, @EndDateTime nvarchar(50) = NULL, @ManifestCount int
 AS
 INSERT INTO ServiceNotification (ServiceName, ServiceDesc, ServiceMethod, ParamDet, StartDateTime, EndDateTime, ManifestCount)
 VALUES (@ServiceName, @ServiceDesc, @ServiceMethod, @ParamDet, @startDateTime, @EndDateTime, @ManifestCount)
@@ -72,7 +72,7 @@ CREATE TABLE Route (
     Route_Colour nvarchar(100)
 )
 GO
-CREATE PROCEDURE InsertRoute @routeId int, @regionId int, @name nvarchar(100), @routeCode nvarchar(100), @lanritorUserId int, @driverAssistantRequired bit, @planningAuthorisationRequired bit, @minutesPerTaskAverage int, @connectionIntervalMinutes int, @kmsPerDayAverage int, @baseToTaskStartMinutesAverage int, @routeColour nvarchar(100)
+CREATE PROCEDURE InsertRoute @routeId int, @regionId int, @name nvarchar(100) = NULL, @routeCode nvarchar(100) = NULL, @lanritorUserId int, @driverAssistantRequired bit, @planningAuthorisationRequired bit, @minutesPerTaskAverage int, @connectionIntervalMinutes int, @kmsPerDayAverage int, @baseToTaskStartMinutesAverage int, @routeColour nvarchar(100) = NULL
 AS
 INSERT INTO Route (Route_Id, Region_Id, Name, Route_Code, LANRITOR_User_Id, Driver_Assistant_Required, Planning_Authorisation_Required, Minutes_Per_Task_Average, Connection_Interval_Minutes, Kms_Per_Day_Average, Base_To_Task_Start_Minutes_Average, Route_Colour)
 VALUES (@routeId, @regionId, @name, @routeCode, @lanritorUserId, @driverAssistantRequired, @planningAuthorisationRequired, @minutesPerTaskAverage, @connectionIntervalMinutes, @kmsPerDayAverage, @baseToTaskStartMinutesAverage, @routeColour)
@@ -95,7 +95,7 @@ CREATE TABLE Service_Type (
     Waybill_Is_First_Parcel_Multiple bit
 )
 GO
-CREATE PROCEDURE InsertServiceType @serviceTypeId int, @taskTypeId int, @name nvarchar(100), @description nvarchar(100), @colourId int, @serviceTypeSequence int, @serviceTypeCode nvarchar(100), @possibleNumberOfTasks int, @yOffsetPositionInSet int, @xOffsetPosition int, @wrapTasks bit, @cutOffTimeAdvertised nvarchar(100), @companyId int, @waybillIsFirstParcelSingle bit, @waybillIsFirstParcelMultiple bit
+CREATE PROCEDURE InsertServiceType @serviceTypeId int, @taskTypeId int, @name nvarchar(100) = NULL, @description nvarchar(100) = NULL, @colourId int, @serviceTypeSequence int, @serviceTypeCode nvarchar(100) = NULL, @possibleNumberOfTasks int, @yOffsetPositionInSet int, @xOffsetPosition int, @wrapTasks bit, @cutOffTimeAdvertised nvarchar(100) = NULL, @companyId int, @waybillIsFirstParcelSingle bit, @waybillIsFirstParcelMultiple bit
 AS
 INSERT INTO Service_Type (Service_Type_Id, Task_Type_Id, Name, Description, Colour_Id, Service_Type_Sequence, Service_Type_Code, Possible_Number_Of_Tasks, Y_Offset_Position_In_Set, X_Offset_Position, Wrap_Tasks, Cut_Off_Time_Advertised, Company_Id, Waybill_Is_First_Parcel_Single, Waybill_Is_First_Parcel_Multiple)
 VALUES (@serviceTypeId, @taskTypeId, @name, @description, @colourId, @serviceTypeSequence, @serviceTypeCode, @possibleNumberOfTasks, @yOffsetPositionInSet, @xOffsetPosition, @wrapTasks, @cutOffTimeAdvertised, @companyId, @waybillIsFirstParcelSingle, @waybillIsFirstParcelMultiple)
@@ -111,7 +111,7 @@ CREATE TABLE Vehicle (
     Odometer_Reading_Question_Id int
 )
 GO
-CREATE PROCEDURE InsertVehicle @registrationNo nvarchar(100), @fleetNo nvarchar(100), @vehicleProfileId int, @companyId int, @isActive bit, @vehicleTypeId int, @lastOdometerReading int, @odometerReadingQuestionId int
+CREATE PROCEDURE InsertVehicle @registrationNo nvarchar(100) = NULL, @fleetNo nvarchar(100) = NULL, @vehicleProfileId int, @companyId int, @isActive bit, @vehicleTypeId int, @lastOdometerReading int, @odometerReadingQuestionId int
 AS
 INSERT INTO Vehicle (Registration_No, Fleet_No, Vehicle_Profile_Id, Company_Id, Is_Active, Vehicle_Type_Id, Last_Odometer_Reading, Odometer_Reading_Question_Id)
 VALUES (@registrationNo, @fleetNo, @vehicleProfileId, @companyId, @isActive, @vehicleTypeId, @lastOdometerReading, @odometerReadingQuestionId)
@@ -123,7 +123,7 @@ CREATE TABLE Vehicle_Type (
     Company_Id int
 )
 GO
-CREATE PROCEDURE InsertVehicleType @vehicleTypeId int, @fleetNo nvarchar(100), @vehicleProfileId nvarchar(100), @companyId int
+CREATE PROCEDURE InsertVehicleType @vehicleTypeId int, @fleetNo nvarchar(100) = NULL, @vehicleProfileId nvarchar(100) = NULL, @companyId int
 AS
 INSERT INTO Vehicle_Type (Vehicle_Type_Id, Name, Description, Company_Id)
 VALUES (@vehicleTypeId, @fleetNo, @vehicleProfileId, @companyId)
@@ -180,7 +180,7 @@ CREATE TABLE Company (
     Remove_Del_Task_After_Alloc bit
 )
 GO
-CREATE PROCEDURE InsertCompany @companyId int, @name nvarchar(100), @lanritorServer nvarchar(100), @webserviceURL nvarchar(100), @softwareVersionId int, @brandImageLocation nvarchar(100), @companyCode nvarchar(100), @waybillIsFirstParcelSingle bit, @waybillIsFirstParcelMultiple bit, @endorsementRequiresPassword bit, @mobileTaskListSQL nvarchar(max), @barcodeValidationWaybill nvarchar(100), @barcodeValidationParcel nvarchar(100), @paymentDiscrepancyRequiresEndorsement bit, @postalCodeValidationRequired bit, @postalCodeSearchLimit int, @barcodeGenerationAllowed bit, @defaultParcelsPerWaybill int, @incorrectScanRequiresEndorsement bit, @showSpecialInstructions bit, @acceptNotificationsOnReceival bit, @reallocateTaskBeforeConfirm bit, @reallocateTaskAfterScanIn bit, @showDisclaimer bit, @disclaimer nvarchar(max), @trimBarcodeFront int, @trimBarcodeEnd int, @enableOneTouchDialler bit, @completeChecklistOnLogin bit, @useAccountMasterForAdhocCollectins bit, @managePreloadsOnMobileServer bit, @preloadWaybillsAndParcels bit, @displayPreloadMessage bit, @displayLoadMessage bit, @displayNameForCollectionAcceptance nvarchar(100), @displayNameForDeliveryAcceptance nvarchar(100), @allowRangeScan bit, @termsAndConditions nvarchar(max), @displaySurveyAndServiceRequest bit, @returnToMainMenuOnCompletion bit, @assistantAllocationByDriver bit, @resetAssistantAllocationTime int, @autoAllocateCollToAssistant bit, @autoAllocateDelToAssistant bit, @notifyAssistantNewDel bit, @notifyAssistantNewColl bit, @downloadBranchAssistantsOnly bit, @removeCollTaskAfterAlloc bit, @removeDelTaskAfterAlloc bit
+CREATE PROCEDURE InsertCompany @companyId int, @name nvarchar(100) = NULL, @lanritorServer nvarchar(100) = NULL, @webserviceURL nvarchar(100) = NULL, @softwareVersionId int, @brandImageLocation nvarchar(100) = NULL, @companyCode nvarchar(100) = NULL, @waybillIsFirstParcelSingle bit, @waybillIsFirstParcelMultiple bit, @endorsementRequiresPassword bit, @mobileTaskListSQL nvarchar(max) = NULL, @barcodeValidationWaybill nvarchar(100) = NULL, @barcodeValidationParcel nvarchar(100) = NULL, @paymentDiscrepancyRequiresEndorsement bit, @postalCodeValidationRequired bit, @postalCodeSearchLimit int, @barcodeGenerationAllowed bit, @defaultParcelsPerWaybill int, @incorrectScanRequiresEndorsement bit, @showSpecialInstructions bit, @acceptNotificationsOnReceival bit, @reallocateTaskBeforeConfirm bit, @reallocateTaskAfterScanIn bit, @showDisclaimer bit, @disclaimer nvarchar(max) = NULL, @trimBarcodeFront int, @trimBarcodeEnd int, @enableOneTouchDialler bit, @completeChecklistOnLogin bit, @useAccountMasterForAdhocCollectins bit, @managePreloadsOnMobileServer bit, @preloadWaybillsAndParcels bit, @displayPreloadMessage bit, @displayLoadMessage bit, @displayNameForCollectionAcceptance nvarchar(100) = NULL, @displayNameForDeliveryAcceptance nvarchar(100) = NULL, @allowRangeScan bit, @termsAndConditions nvarchar(max) = NULL, @displaySurveyAndServiceRequest bit, @returnToMainMenuOnCompletion bit, @assistantAllocationByDriver bit, @resetAssistantAllocationTime int, @autoAllocateCollToAssistant bit, @autoAllocateDelToAssistant bit, @notifyAssistantNewDel bit, @notifyAssistantNewColl bit, @downloadBranchAssistantsOnly bit, @removeCollTaskAfterAlloc bit, @removeDelTaskAfterAlloc bit
 AS
 INSERT INTO Company (Company_Id, Name, Lanritor_Server, Webservice_URL, Software_Version_Id, Brand_Image_Location, Company_Code, Waybill_Is_First_Parcel_Single, Waybill_Is_First_Parcel_Multiple, Endorsement_Requires_Password, Mobile_Task_List_SQL, Barcode_Validation_Waybill, Barcode_Validation_Parcel, Payment_Discrepancy_Requires_Endorsement, Postal_Code_Validation_Required, Postal_Code_Search_Limit, Barcode_Generation_Allowed, Default_Parcels_Per_Waybill, Incorrect_Scan_Requires_Endorsement, Show_Special_Instructions, Accept_Notifications_On_Receival, Reallocate_Task_Before_Confirm, Reallocate_Task_After_Scan_In, Show_Disclaimer, Disclaimer, Trim_Barcode_Front, Trim_Barcode_End, Enable_One_Touch_Dialler, Complete_Checklist_On_Login, Use_Account_Master_For_Adhoc_Collectins, Manage_Preloads_On_Mobile_Server, Preload_Waybills_And_Parcels, Display_Preload_Message, Display_Load_Message, Display_Name_For_Collection_Acceptance, Display_Name_For_Delivery_Acceptance, Allow_Range_Scan, Terms_And_Conditions, Display_Survey_And_Service_Request, Return_To_Main_Menu_On_Completion, Assistant_Allocation_By_Driver, Reset_Assistant_Allocation_Time, Auto_Allocate_Coll_To_Assistant, Auto_Allocate_Del_To_Assistant, Notify_Assistant_New_Del, Notify_Assistant_New_Coll, Download_Branch_Assistants_Only, Remove_Coll_Task_After_Alloc, Remove_Del_Task_After_Alloc)
 VALUES (@companyId, @name, @lanritorServer, @webserviceURL, @softwareVersionId, @brandImageLocation, @companyCode, @waybillIsFirstParcelSingle, @waybillIsFirstParcelMultiple, @endorsementRequiresPassword, @mobileTaskListSQL, @barcodeValidationWaybill, @barcodeValidationParcel, @paymentDiscrepancyRequiresEndorsement, @postalCodeValidationRequired, @postalCodeSearchLimit, @barcodeGenerationAllowed, @defaultParcelsPerWaybill, @incorrectScanRequiresEndorsement, @showSpecialInstructions, @acceptNotificationsOnReceival, @reallocateTaskBeforeConfirm, @reallocateTaskAfterScanIn, @showDisclaimer, @disclaimer, @trimBarcodeFront, @trimBarcodeEnd, @enableOneTouchDialler, @completeChecklistOnLogin, @useAccountMasterForAdhocCollectins, @managePreloadsOnMobileServer, @preloadWaybillsAndParcels, @displayPreloadMessage, @displayLoadMessage, @displayNameForCollectionAcceptance, @displayNameForDeliveryAcceptance, @allowRangeScan, @termsAndConditions, @displaySurveyAndServiceRequest, @returnToMainMenuOnCompletion, @assistantAllocationByDriver, @resetAssistantAllocationTime, @autoAllocateCollToAssistant, @autoAllocateDelToAssistant, @notifyAssistantNewDel, @notifyAssistantNewColl, @downloadBranchAssistantsOnly, @removeCollTaskAfterAlloc, @removeDelTaskAfterAlloc)
@@ -191,7 +191,7 @@ CREATE TABLE Driver_Profile (
     Description nvarchar(100)
 )
 GO
-CREATE PROCEDURE insertDriverProfile @driverProfileId int, @name nvarchar(100), @description nvarchar(100)
+CREATE PROCEDURE insertDriverProfile @driverProfileId int, @name nvarchar(100) = NULL, @description nvarchar(100) = NULL
 AS
 INSERT INTO Driver_Profile (Driver_Profile_Id, Name, Description)
 VALUES (@driverProfileId, @name, @description)
@@ -210,7 +210,7 @@ CREATE TABLE Manifest (
     Is_Held bit
 )
 GO
-CREATE PROCEDURE insertManifest @manifestId nvarchar(100), @name nvarchar(100), @companyId int, @manifestDate datetime, @noOfTasks int, @DebriefBranchCode nvarchar(100), @LanritorUserId int, @RouteId int, @RegistrationNo nvarchar(100), @BranchId int
+CREATE PROCEDURE insertManifest @manifestId nvarchar(100) = NULL, @name nvarchar(100) = NULL, @companyId int, @manifestDate datetime = NULL, @noOfTasks int, @DebriefBranchCode nvarchar(100) = NULL, @LanritorUserId int, @RouteId int, @RegistrationNo nvarchar(100) = NULL, @BranchId int
 AS
 INSERT INTO Manifest (Manifest_Id, Name, Company_Id, Manifest_Date, No_Of_Tasks, DebriefBranchCode, LANRITOR_User_Id, Route_Id, Registration_No, Branch_Id)
 VALUES (@manifestId, @name, @companyId, @manifestDate, @noOfTasks, @DebriefBranchCode, @LanritorUserId, @RouteId, @RegistrationNo, @BranchId)
@@ -264,7 +264,7 @@ CREATE TABLE Task (
     IsDebrief int
 )
 GO
-CREATE PROCEDURE insertTask @taskId nvarchar(100), @lanritorUserId int, @taskTypeId int, @serviceTypeId int, @taskStatusId int, @manifestId nvarchar(100), @regionId int, @routeId int, @routeSeq int, @nameRequired bit, @name nvarchar(100), @contact nvarchar(100), @address1 nvarchar(100), @address2 nvarchar(100), @address3 nvarchar(100), @address4 nvarchar(100), @suburb nvarchar(100), @town nvarchar(100), @country nvarchar(100), @postalCode nvarchar(100), @tel nvarchar(100), @textColour nvarchar(100), @cutOffTimeBefore datetime, @specialInstructions nvarchar(max), @requiredPaymentAmount decimal(18,2), @actualPaymentAmount decimal(18,2), @paymentStatusId int, @paymentRef nvarchar(100), @isDirectDelivery bit, @signature nvarchar(max), @signatureImageLocation nvarchar(100), @signatureDownloadDate datetime, @electronicLocationRequired bit, @locationBarcode nvarchar(100), @thirdPartyCompanyId int, @requiredAuthId int, @parentTaskId nvarchar(100), @parentLinkedTaskId nvarchar(100), @companyId int, @cageId int, @rescheduleDate datetime, @nonScheduleSenderName nvarchar(100), @nonScheduleSenderContact nvarchar(100), @nonScheduleSenderAddress nvarchar(100), @nonScheduleSenderPostalCode nvarchar(100), @nonScheduleSenderSuburb nvarchar(100), @nonScheduleSenderTel nvarchar(100), @batchTimestamp datetime, @customerTypeId int, @cutOffTimeAfter datetime, @signatureImageFullPath nvarchar(100), @recipientName nvarchar(100), @recipientContact nvarchar(100), @recipientAddress1 nvarchar(100), @recipientAddress2 nvarchar(100), @recipientAddress3 nvarchar(100), @recipientAddress4 nvarchar(100), @recipientSuburb nvarchar(100), @recipientTown nvarchar(100), @recipientCountry nvarchar(100), @recipientPostalCode nvarchar(100), @recipientTel nvarchar(100), @insertStamp datetime, @updateUserId int, @updateStamp datetime, @securityAvailable bit, @electronicCollection bit, @taskProfile nvarchar(100), @customerOrder nvarchar(100), @customerCode nvarchar(100), @processProfileID int, @taskReference nvarchar(100), @Identity_Number nvarchar(100), @Consignee_Comments nvarchar(max), @Shipper_Reference nvarchar(100), @Cash_Amount decimal(18,2), @Cost_Centre nvarchar(100), @Account_Name nvarchar(100), @Longitude nvarchar(100), @Latitude nvarchar(100)
+CREATE PROCEDURE insertTask @taskId nvarchar(100) = NULL, @lanritorUserId int, @taskTypeId int, @serviceTypeId int, @taskStatusId int, @manifestId nvarchar(100) = NULL, @regionId int, @routeId int, @routeSeq int, @nameRequired bit, @name nvarchar(100) = NULL, @contact nvarchar(100) = NULL, @address1 nvarchar(100) = NULL, @address2 nvarchar(100) = NULL, @address3 nvarchar(100) = NULL, @address4 nvarchar(100) = NULL, @suburb nvarchar(100) = NULL, @town nvarchar(100) = NULL, @country nvarchar(100) = NULL, @postalCode nvarchar(100) = NULL, @tel nvarchar(100) = NULL, @textColour nvarchar(100) = NULL, @cutOffTimeBefore datetime = NULL, @specialInstructions nvarchar(max) = NULL, @requiredPaymentAmount decimal(18,2), @actualPaymentAmount decimal(18,2), @paymentStatusId int, @paymentRef nvarchar(100) = NULL, @isDirectDelivery bit, @signature nvarchar(max) = NULL, @signatureImageLocation nvarchar(100) = NULL, @signatureDownloadDate datetime = NULL, @electronicLocationRequired bit, @locationBarcode nvarchar(100) = NULL, @thirdPartyCompanyId int, @requiredAuthId int, @parentTaskId nvarchar(100) = NULL, @parentLinkedTaskId nvarchar(100) = NULL, @companyId int, @cageId int, @rescheduleDate datetime = NULL, @nonScheduleSenderName nvarchar(100) = NULL, @nonScheduleSenderContact nvarchar(100) = NULL, @nonScheduleSenderAddress nvarchar(100) = NULL, @nonScheduleSenderPostalCode nvarchar(100) = NULL, @nonScheduleSenderSuburb nvarchar(100) = NULL, @nonScheduleSenderTel nvarchar(100) = NULL, @batchTimestamp datetime = NULL, @customerTypeId int, @cutOffTimeAfter datetime = NULL, @signatureImageFullPath nvarchar(100) = NULL, @recipientName nvarchar(100) = NULL, @recipientContact nvarchar(100) = NULL, @recipientAddress1 nvarchar(100) = NULL, @recipientAddress2 nvarchar(100) = NULL, @recipientAddress3 nvarchar(100) = NULL, @recipientAddress4 nvarchar(100) = NULL, @recipientSuburb nvarchar(100) = NULL, @recipientTown nvarchar(100) = NULL, @recipientCountry nvarchar(100) = NULL, @recipientPostalCode nvarchar(100) = NULL, @recipientTel nvarchar(100) = NULL, @insertStamp datetime = NULL, @updateUserId int, @updateStamp datetime = NULL, @securityAvailable bit, @electronicCollection bit, @taskProfile nvarchar(100) = NULL, @customerOrder nvarchar(100) = NULL, @customerCode nvarchar(100) = NULL, @processProfileID int, @taskReference nvarchar(100) = NULL, @Identity_Number nvarchar(100) = NULL, @Consignee_Comments nvarchar(max) = NULL, @Shipper_Reference nvarchar(100) = NULL, @Cash_Amount decimal(18,2), @Cost_Centre nvarchar(100) = NULL, @Account_Name nvarchar(100) = NULL, @Longitude nvarchar(100) = NULL, @Latitude nvarchar(100) = NULL
 AS
 INSERT INTO Task (Task_Id, LANRITOR_User_Id, Task_Type_Id, Service_Type_Id, Task_Status_Id, Manifest_Id, Region_Id, Route_Id, Route_Seq, Name, Contact, Address1, Address2, Address3, Address4, Suburb, Town, Country, Postal_Code, Tel, Special_Instructions, Is_Direct_Delivery, Company_Id, Recipient_Name, Recipient_Contact, Recipient_Address1, Recipient_Address2, Recipient_Address3, Recipient_Address4, Recipient_Suburb, Recipient_Town, Recipient_Country, Recipient_Postal_Code, Recipient_Tel, Task_Profile, Customer_Code, TaskReference, Identity_Number, Consignee_Comments, Shipper_Reference, Cash_Amount, Cost_Centre, Account_Name, Longitude, Latitude)
 VALUES (@taskId, @lanritorUserId, @taskTypeId, @serviceTypeId, @taskStatusId, @manifestId, @regionId, @routeId, @routeSeq, @name, @contact, @address1, @address2, @address3, @address4, @suburb, @town, @country, @postalCode, @tel, @specialInstructions, @isDirectDelivery, @companyId, @recipientName, @recipientContact, @recipientAddress1, @recipientAddress2, @recipientAddress3, @recipientAddress4, @recipientSuburb, @recipientTown, @recipientCountry, @recipientPostalCode, @recipientTel, @taskProfile, @customerCode, @taskReference, @Identity_Number, @Consignee_Comments, @Shipper_Reference, @Cash_Amount, @Cost_Centre, @Account_Name, @Longitude, @Latitude)
@@ -305,7 +305,7 @@ CREATE TABLE Waybill (
     Special_Instruction nvarchar(max)
 )
 GO
-CREATE PROCEDURE insertWaybill @waybillId nvarchar(100), @waybillStatusId int, @barcode nvarchar(100), @waybillDate datetime, @collectionId nvarchar(100), @deliveryId nvarchar(100), @senderName nvarchar(100), @senderContact nvarchar(100), @senderAddress1 nvarchar(100), @senderAddress2 nvarchar(100), @senderAddress3 nvarchar(100), @senderAddress4 nvarchar(100), @senderSuburb nvarchar(100), @senderTown nvarchar(100), @senderCountry nvarchar(100), @senderTel nvarchar(100), @senderPostalCode nvarchar(100), @recipientName nvarchar(100), @recipientContact nvarchar(100), @recipientAddress1 nvarchar(100), @recipientAddress2 nvarchar(100), @recipientAddress3 nvarchar(100), @recipientAddress4 nvarchar(100), @recipientSuburb nvarchar(100), @recipientTown nvarchar(100), @recipientCountry nvarchar(100), @recipientTel nvarchar(100), @recipientPostalCode nvarchar(100), @companyId int, @serviceTypeId int, @numberOfParcels int, @Weight decimal(18,2), @Spl_Instruction nvarchar(max)
+CREATE PROCEDURE insertWaybill @waybillId nvarchar(100) = NULL, @waybillStatusId int, @barcode nvarchar(100) = NULL, @waybillDate datetime, @collectionId nvarchar(100) = NULL, @deliveryId nvarchar(100) = NULL, @senderName nvarchar(100) = NULL, @senderContact nvarchar(100) = NULL, @senderAddress1 nvarchar(100) = NULL, @senderAddress2 nvarchar(100) = NULL, @senderAddress3 nvarchar(100) = NULL, @senderAddress4 nvarchar(100) = NULL, @senderSuburb nvarchar(100) = NULL, @senderTown nvarchar(100) = NULL, @senderCountry nvarchar(100) = NULL, @senderTel nvarchar(100) = NULL, @senderPostalCode nvarchar(100) = NULL, @recipientName nvarchar(100) = NULL, @recipientContact nvarchar(100) = NULL, @recipientAddress1 nvarchar(100) = NULL, @recipientAddress2 nvarchar(100) = NULL, @recipientAddress3 nvarchar(100) = NULL, @recipientAddress4 nvarchar(100) = NULL, @recipientSuburb nvarchar(100) = NULL, @recipientTown nvarchar(100) = NULL, @recipientCountry nvarchar(100) = NULL, @recipientTel nvarchar(100) = NULL, @recipientPostalCode nvarchar(100) = NULL, @companyId int, @serviceTypeId int, @numberOfParcels int, @Weight decimal(18,2) = NULL, @Spl_Instruction nvarchar(max)
 AS
 INSERT INTO Waybill (Waybill_Id, Waybill_Status_Id, Barcode, Waybill_Date, Collection_Id, Delivery_Id, Sender_Name, Sender_Contact, Sender_Address1, Sender_Address2, Sender_Address3, Sender_Address4, Sender_Suburb, Sender_Town, Sender_Country, Sender_Tel, Sender_Postal_Code, Recipient_Name, Recipient_Contact, Recipient_Address1, Recipient_Address2, Recipient_Address3, Recipient_Address4, Recipient_Suburb, Recipient_Town, Recipient_Country, Recipient_Tel, Recipient_Postal_Code, Company_Id, Service_Type_Id, Number_Of_Parcels, Weight, Special_Instruction)
 VALUES (@waybillId, @waybillStatusId, @barcode, @waybillDate, @collectionId, @deliveryId, @senderName, @senderContact, @senderAddress1, @senderAddress2, @senderAddress3, @senderAddress4, @senderSuburb, @senderTown, @senderCountry, @senderTel, @senderPostalCode, @recipientName, @recipientContact, @recipientAddress1, @recipientAddress2, @recipientAddress3, @recipientAddress4, @recipientSuburb, @recipientTown, @recipientCountry, @recipientTel, @recipientPostalCode, @companyId, @serviceTypeId, @numberOfParcels, @Weight, @Spl_Instruction)
@@ -346,7 +346,7 @@ CREATE TABLE Expected_Waybill (
     Special_Instruction nvarchar(max)
 )
 GO
-CREATE PROCEDURE insertExpectedWaybill @waybillId nvarchar(100), @waybillStatusId int, @barcode nvarchar(100), @waybillDate datetime, @collectionId nvarchar(100), @deliveryId nvarchar(100), @senderName nvarchar(100), @senderContact nvarchar(100), @senderAddress1 nvarchar(100), @senderAddress2 nvarchar(100), @senderAddress3 nvarchar(100), @senderAddress4 nvarchar(100), @senderSuburb nvarchar(100), @senderTown nvarchar(100), @senderCountry nvarchar(100), @senderTel nvarchar(100), @senderPostalCode nvarchar(100), @recipientName nvarchar(100), @recipientContact nvarchar(100), @recipientAddress1 nvarchar(100), @recipientAddress2 nvarchar(100), @recipientAddress3 nvarchar(100), @recipientAddress4 nvarchar(100), @recipientSuburb nvarchar(100), @recipientTown nvarchar(100), @recipientCountry nvarchar(100), @recipientTel nvarchar(100), @recipientPostalCode nvarchar(100), @companyId int, @serviceTypeId int, @numberOfParcels int, @Weight decimal(18,2), @Spl_Instruction nvarchar(max)
+CREATE PROCEDURE insertExpectedWaybill @waybillId nvarchar(100) = NULL, @waybillStatusId int, @barcode nvarchar(100) = NULL, @waybillDate datetime, @collectionId nvarchar(100) = NULL, @deliveryId nvarchar(100) = NULL, @senderName nvarchar(100) = NULL, @senderContact nvarchar(100) = NULL, @senderAddress1 nvarchar(100) = NULL, @senderAddress2 nvarchar(100) = NULL, @senderAddress3 nvarchar(100) = NULL, @senderAddress4 nvarchar(100) = NULL, @senderSuburb nvarchar(100) = NULL, @senderTown nvarchar(100) = NULL, @senderCountry nvarchar(100) = NULL, @senderTel nvarchar(100) = NULL, @senderPostalCode nvarchar(100) = NULL, @recipientName nvarchar(100) = NULL, @recipientContact nvarchar(100) = NULL, @recipientAddress1 nvarchar(100) = NULL, @recipientAddress2 nvarchar(100) = NULL, @recipientAddress3 nvarchar(100) = NULL, @recipientAddress4 nvarchar(100) = NULL, @recipientSuburb nvarchar(100) = NULL, @recipientTown nvarchar(100) = NULL, @recipientCountry nvarchar(100) = NULL, @recipientTel nvarchar(100) = NULL, @recipientPostalCode nvarchar(100) = NULL, @companyId int, @serviceTypeId int, @numberOfParcels int, @Weight decimal(18,2) = NULL, @Spl_Instruction nvarchar(max)
 AS
 INSERT INTO Expected_Waybill (Waybill_Id, Waybill_Status_Id, Barcode, Waybill_Date, Collection_Id, Delivery_Id, Sender_Name, Sender_Contact, Sender_Address1, Sender_Address2, Sender_Address3, Sender_Address4, Sender_Suburb, Sender_Town, Sender_Country, Sender_Tel, Sender_Postal_Code, Recipient_Name, Recipient_Contact, Recipient_Address1, Recipient_Address2, Recipient_Address3, Recipient_Address4, Recipient_Suburb, Recipient_Town, Recipient_Country, Recipient_Tel, Recipient_Postal_Code, Company_Id, Service_Type_Id, Number_Of_Parcels, Weight, Special_Instruction)
 VALUES (@waybillId, @waybillStatusId, @barcode, @waybillDate, @collectionId, @deliveryId, @senderName, @senderContact, @senderAddress1, @senderAddress2, @senderAddress3, @senderAddress4, @senderSuburb, @senderTown, @senderCountry, @senderTel, @senderPostalCode, @recipientName, @recipientContact, @recipientAddress1, @recipientAddress2, @recipientAddress3, @recipientAddress4, @recipientSuburb, @recipientTown, @recipientCountry, @recipientTel, @recipientPostalCode, @companyId, @serviceTypeId, @numberOfParcels, @Weight, @Spl_Instruction)
@@ -361,7 +361,7 @@ CREATE TABLE Parcel (
     No_Of_Parcels int
 )
 GO
-CREATE PROCEDURE insertParcel @parcelId nvarchar(100), @barcode nvarchar(100), @description nvarchar(100), @parcelStatusId int, @waybillId nvarchar(100), @companyId int, @noOfParcels int
+CREATE PROCEDURE insertParcel @parcelId nvarchar(100) = NULL, @barcode nvarchar(100) = NULL, @description nvarchar(100) = NULL, @parcelStatusId int, @waybillId nvarchar(100) = NULL, @companyId int, @noOfParcels int
 AS
 INSERT INTO Parcel (Parcel_Id, Barcode, Description, Parcel_Status_Id, Waybill_Id, Company_Id, No_Of_Parcels)
 VALUES (@parcelId, @barcode, @description, @parcelStatusId, @waybillId, @companyId, @noOfParcels)
@@ -376,7 +376,7 @@ CREATE TABLE Expected_Parcel (
     No_Of_Parcels int
 )
 GO
-CREATE PROCEDURE insertExpectedParcel @parcelId nvarchar(100), @barcode nvarchar(100), @description nvarchar(100), @parcelStatusId int, @waybillId nvarchar(100), @companyId int, @noOfParcels int
+CREATE PROCEDURE insertExpectedParcel @parcelId nvarchar(100) = NULL, @barcode nvarchar(100) = NULL, @description nvarchar(100) = NULL, @parcelStatusId int, @waybillId nvarchar(100) = NULL, @companyId int, @noOfParcels int
 AS
 INSERT INTO Expected_Parcel (Parcel_Id, Barcode, Description, Parcel_Status_Id, Waybill_Id, Company_Id, No_Of_Parcels)
 VALUES (@parcelId, @barcode, @description, @parcelStatusId, @waybillId, @companyId, @noOfParcels)
@@ -389,7 +389,7 @@ CREATE TABLE Waybill_Unit_Attribute (
     Waybill_Unit_Attribute_Type nvarchar(100)
 )
 GO
-CREATE PROCEDURE Insert_Waybill_Unit_and_Attribute @Waybill_Unit_Attribute_Id nvarchar(100), @waybillId nvarchar(100), @parcelId nvarchar(100), @waybillUnitType nvarchar(100), @waybillUnitAttributeType nvarchar(100)
+CREATE PROCEDURE Insert_Waybill_Unit_and_Attribute @Waybill_Unit_Attribute_Id nvarchar(100) = NULL, @waybillId nvarchar(100) = NULL, @parcelId nvarchar(100) = NULL, @waybillUnitType nvarchar(100) = NULL, @waybillUnitAttributeType nvarchar(100) = NULL
 AS
 INSERT INTO Waybill_Unit_Attribute (Waybill_Unit_Attribute_Id, Waybill_Id, Parcel_Id, Waybill_Unit_Type, Waybill_Unit_Attribute_Type)
 VALUES (@Waybill_Unit_Attribute_Id, @waybillId, @parcelId, @waybillUnitType, @waybillUnitAttributeType)
@@ -401,7 +401,7 @@ CREATE TABLE Expected_Waybill_Unit_Attribute (
     Waybill_Unit_Attribute_Type nvarchar(100)
 )
 GO
-CREATE PROCEDURE InsertExpected_Waybill_Unit_and_Attribute @waybillId nvarchar(100), @parcelId nvarchar(100), @waybillUnitType nvarchar(100), @waybillUnitAttributeType nvarchar(100)
+CREATE PROCEDURE InsertExpected_Waybill_Unit_and_Attribute @waybillId nvarchar(100) = NULL, @parcelId nvarchar(100) = NULL, @waybillUnitType nvarchar(100) = NULL, @waybillUnitAttributeType nvarchar(100) = NULL
 AS
 INSERT INTO Expected_Waybill_Unit_Attribute (Waybill_Id, Parcel_Id, Waybill_Unit_Type, Waybill_Unit_Attribute_Type)
 VALUES (@waybillId, @parcelId, @waybillUnitType, @waybillUnitAttributeType)
@@ -417,7 +417,7 @@ CREATE TABLE Link_Group (
     Update_Stamp datetime
 )
 GO
-CREATE PROCEDURE InsertLink_Group @Group_Id nvarchar(100), @Task_Status_Id int, @Parent_Group_Id nvarchar(100), @LANRITOR_User_Id int, @Company_Id int, @Insert_Stamp datetime, @Update_User_Id int, @Update_Stamp datetime
+CREATE PROCEDURE InsertLink_Group @Group_Id nvarchar(100) = NULL, @Task_Status_Id int, @Parent_Group_Id nvarchar(100) = NULL, @LANRITOR_User_Id int, @Company_Id int, @Insert_Stamp datetime = NULL, @Update_User_Id int, @Update_Stamp datetime = NULL
 AS
 INSERT INTO Link_Group (Group_Id, Task_Status_Id, Parent_Group_Id, LANRITOR_User_Id, Company_Id, Insert_Stamp, Update_User_Id, Update_Stamp)
 VALUES (@Group_Id, @Task_Status_Id, @Parent_Group_Id, @LANRITOR_User_Id, @Company_Id, @Insert_Stamp, @Update_User_Id, @Update_Stamp)
@@ -427,7 +427,7 @@ CREATE TABLE Link_Item (
     Task_Id nvarchar(100)
 )
 GO
-CREATE PROCEDURE InsertLink_Item @Group_Id nvarchar(100), @Task_Id nvarchar(100)
+CREATE PROCEDURE InsertLink_Item @Group_Id nvarchar(100) = NULL, @Task_Id nvarchar(100) = NULL
 AS
 INSERT INTO Link_Item (Group_Id, Task_Id)
 VALUES (@Group_Id, @Task_Id)
@@ -437,7 +437,7 @@ CREATE TABLE Manifest_Ref (
     Manifest_Date datetime
 )
 GO
-CREATE PROCEDURE insertManifestRef @manifestRef nvarchar(100), @manifestDate datetime
+CREATE PROCEDURE insertManifestRef @manifestRef nvarchar(100) = NULL, @manifestDate datetime
 AS
 INSERT INTO Manifest_Ref (Manifest_Ref, Manifest_Date)
 VALUES (@manifestRef, @manifestDate)
@@ -468,7 +468,7 @@ CREATE TABLE Shipment_Address (
     Status_Id int
 )
 GO
-CREATE PROCEDURE InsertShipmentAddress @ShipmentAddressId nvarchar(100), @AddressTypeId int, @SiteCode nvarchar(100), @Name nvarchar(100), @Address1 nvarchar(100), @Address2 nvarchar(100), @Address3 nvarchar(100), @Address4 nvarchar(100), @Suburb nvarchar(100), @City nvarchar(100), @Province nvarchar(100), @Country nvarchar(100), @PostalCode nvarchar(100), @Longitude nvarchar(100), @Latitude nvarchar(100), @ContactName nvarchar(100), @ContactTel nvarchar(100), @ContactMob nvarchar(100), @Email nvarchar(100), @AltContactNo nvarchar(100), @Instruction nvarchar(max), @Status int
+CREATE PROCEDURE InsertShipmentAddress @ShipmentAddressId nvarchar(100) = NULL, @AddressTypeId int, @SiteCode nvarchar(100) = NULL, @Name nvarchar(100) = NULL, @Address1 nvarchar(100) = NULL, @Address2 nvarchar(100) = NULL, @Address3 nvarchar(100) = NULL, @Address4 nvarchar(100) = NULL, @Suburb nvarchar(100) = NULL, @City nvarchar(100) = NULL, @Province nvarchar(100) = NULL, @Country nvarchar(100) = NULL, @PostalCode nvarchar(100) = NULL, @Longitude nvarchar(100) = NULL, @Latitude nvarchar(100) = NULL, @ContactName nvarchar(100) = NULL, @ContactTel nvarchar(100) = NULL, @ContactMob nvarchar(100) = NULL, @Email nvarchar(100) = NULL, @AltContactNo nvarchar(100) = NULL, @Instruction nvarchar(max) = NULL, @Status int
 AS
 INSERT INTO Shipment_Address (Shipment_Address_Id, Address_Type_Id, Site_Code, Name, Address1, Address2, Address3, Address4, Suburb, City, Province, Country, Postal_Code, Longitude, Latitude, Contact_Name, Contact_Tel, Contact_Mob, Email, Alt_Contact_No, Instruction, Status_Id)
 VALUES (@ShipmentAddressId, @AddressTypeId, @SiteCode, @Name, @Address1, @Address2, @Address3, @Address4, @Suburb, @City, @Province, @Country, @PostalCode, @Longitude, @Latitude, @ContactName, @ContactTel, @ContactMob, @Email, @AltContactNo, @Instruction, @Status);
@@ -501,7 +501,7 @@ CREATE TABLE Shipment (
     Shipper_Reference nvarchar(100)
 )
 GO
-CREATE PROCEDURE InsertShipment @ShipmentId nvarchar(100), @ShipmentRef nvarchar(100), @ShipmentLevel int, @ShipmentBarcode nvarchar(100), @ShipmentDate datetime, @TaskId nvarchar(100), @ShipmentTypeId int, @ParentShipmentId nvarchar(100), @ShmtSenderAddrId nvarchar(100), @ShmtReceiverAddrId nvarchar(100), @UnitOfMeasure nvarchar(100), @ExpectedQty decimal(18,2), @CompanyId int, @ServiceTypeId int, @Weight decimal(18,2), @ShmtStatusId int, @IsActive bit, @IsMasterBag bit, @ShmtDesc nvarchar(max), @LineRef nvarchar(100), @PickedQty decimal(18,2), @LoadedQty decimal(18,2), @OrderedQty decimal(18,2), @ShipperRef nvarchar(100)
+CREATE PROCEDURE InsertShipment @ShipmentId nvarchar(100) = NULL, @ShipmentRef nvarchar(100) = NULL, @ShipmentLevel int, @ShipmentBarcode nvarchar(100) = NULL, @ShipmentDate datetime, @TaskId nvarchar(100) = NULL, @ShipmentTypeId int = NULL, @ParentShipmentId nvarchar(100) = NULL, @ShmtSenderAddrId nvarchar(100) = NULL, @ShmtReceiverAddrId nvarchar(100) = NULL, @UnitOfMeasure nvarchar(100) = NULL, @ExpectedQty decimal(18,2), @CompanyId int, @ServiceTypeId int, @Weight decimal(18,2) = NULL, @ShmtStatusId int, @IsActive bit, @IsMasterBag bit, @ShmtDesc nvarchar(max) = NULL, @LineRef nvarchar(100) = NULL, @PickedQty decimal(18,2), @LoadedQty decimal(18,2), @OrderedQty decimal(18,2), @ShipperRef nvarchar(100) = NULL
 AS
 INSERT INTO Shipment (Shipment_Id, Shipment_Reference, Shipment_Level, Shipment_Barcode, Shipment_Date, Task_Id, Shipment_Type_Id, Parent_Shipment_Id, Shmt_Sender_Addr_Id, Shmt_Receiver_Addr_Id, Unit_Of_Measure, Expected_Quantity, Company_Id, Service_Type_Id, Weight, Shipment_Status_Id, Is_Active, Is_Master_Bag, Shipment_Description, Line_Reference, Picked_Quantity, Loaded_Quantity, Ordered_Quantity, Shipper_Reference)
 VALUES (@ShipmentId, @ShipmentRef, @ShipmentLevel, @ShipmentBarcode, @ShipmentDate, @TaskId, @ShipmentTypeId, @ParentShipmentId, @ShmtSenderAddrId, @ShmtReceiverAddrId, @UnitOfMeasure, @ExpectedQty, @CompanyId, @ServiceTypeId, @Weight, @ShmtStatusId, @IsActive, @IsMasterBag, @ShmtDesc, @LineRef, @PickedQty, @LoadedQty, @OrderedQty, @ShipperRef)
@@ -541,41 +541,41 @@ CREATE TABLE Shipment_Type (
     Description nvarchar(100)
 )
 GO
-CREATE PROCEDURE DeleteManifestRef @manifestRef nvarchar(100)
+CREATE PROCEDURE DeleteManifestRef @manifestRef nvarchar(100) = NULL
 AS
 DELETE FROM Manifest_Ref WHERE Manifest_Ref = @manifestRef
 GO
-CREATE PROCEDURE DeleteFullCollManifestByUserID @manifestId nvarchar(100), @lanritorUserID int
+CREATE PROCEDURE DeleteFullCollManifestByUserID @manifestId nvarchar(100) = NULL, @lanritorUserID int = NULL
 AS
 DELETE FROM Task WHERE Manifest_Id IN (SELECT Manifest_Id FROM Manifest WHERE Manifest_Id = @manifestId AND LANRITOR_User_Id = @lanritorUserID);
 DELETE FROM Manifest WHERE Manifest_Id = @manifestId AND LANRITOR_User_Id = @lanritorUserID
 GO
-CREATE PROCEDURE HoldManifestByManifestID @manifestId nvarchar(100)
+CREATE PROCEDURE HoldManifestByManifestID @manifestId nvarchar(100) = NULL
 AS
 UPDATE Manifest SET Is_Held = 1 WHERE Manifest_Id = @manifestId
 GO
-CREATE PROCEDURE getManifestbyID @manifestID nvarchar(100)
+CREATE PROCEDURE getManifestbyID @manifestID nvarchar(100) = NULL
 AS
 SELECT * FROM Manifest WHERE Manifest_Id = @manifestID
 GO
-CREATE PROCEDURE GetRouteIdByRouteOrBranchCode @RouteCode nvarchar(100), @BranchCode nvarchar(100)
+CREATE PROCEDURE GetRouteIdByRouteOrBranchCode @RouteCode nvarchar(100) = NULL, @BranchCode nvarchar(100) = NULL
 AS
 SELECT TOP 1 Route_Id FROM Route
 WHERE Route_Code = @RouteCode OR Region_Id IN (SELECT Region_Id FROM Branch WHERE Branch_Code = @BranchCode)
 ORDER BY CASE WHEN Route_Code = @RouteCode THEN 0 ELSE 1 END, Route_Id
 GO
-CREATE PROCEDURE GetShipmentTypeIdByCode @ShipmentTypeCode nvarchar(100)
+CREATE PROCEDURE GetShipmentTypeIdByCode @ShipmentTypeCode nvarchar(100) = NULL
 AS
 SELECT Shipment_Type_Id FROM Shipment_Type WHERE Shipment_Type_Code = @ShipmentTypeCode
 GO
-CREATE PROCEDURE getParcelByWaybill @WayBillID nvarchar(100)
+CREATE PROCEDURE getParcelByWaybill @WayBillID nvarchar(100) = NULL
 AS
 SELECT P.Parcel_Id, P.Barcode, P.Description, P.Parcel_Status_Id AS ParcelStatus
 FROM Parcel P INNER JOIN Waybill W ON W.Waybill_Id = P.Waybill_Id
 WHERE W.Barcode = @WayBillID
 ORDER BY P.Barcode
 GO
-CREATE PROCEDURE GetWaybillByTask @TaskID nvarchar(100)
+CREATE PROCEDURE GetWaybillByTask @TaskID nvarchar(100) = NULL
 AS
 SELECT W.Waybill_Id, W.Barcode, W.Number_Of_Parcels, W.Sender_Name, W.Sender_Contact, W.Sender_Address1, W.Sender_Address2,
     W.Sender_Address3, W.Sender_Address4, W.Sender_Suburb, W.Sender_Town, W.Sender_Country, W.Sender_Postal_Code, W.Sender_Tel,
@@ -587,7 +587,7 @@ FROM Waybill W LEFT JOIN Task T ON T.Task_Id = @TaskID LEFT JOIN Service_Type ST
 WHERE W.Collection_Id = @TaskID OR W.Delivery_Id = @TaskID
 ORDER BY W.Barcode
 GO
-CREATE PROCEDURE GetShipmentWaybillByTask @TaskID nvarchar(100)
+CREATE PROCEDURE GetShipmentWaybillByTask @TaskID nvarchar(100) = NULL
 AS
 SELECT S.Shipment_Id, S.Shipment_Barcode AS Barcode, S.Expected_Quantity AS Number_Of_Parcels, SA.Name AS Sender_Name,
     SA.Contact_Name AS Sender_Contact, SA.Address1 AS Sender_Address1, SA.Address2 AS Sender_Address2, SA.Address3 AS Sender_Address3,
@@ -605,7 +605,7 @@ FROM Shipment S LEFT JOIN Shipment_Address SA ON SA.Shipment_Address_Id = S.Shmt
 WHERE S.Task_Id = @TaskID AND S.Parent_Shipment_Id IS NULL
 ORDER BY S.Shipment_Barcode
 GO
-CREATE PROCEDURE GetShipmentParcelByParentId @ShipmentId nvarchar(100)
+CREATE PROCEDURE GetShipmentParcelByParentId @ShipmentId nvarchar(100) = NULL
 AS
 SELECT Shipment_Barcode AS Barcode, Shipment_Description AS Description, Shipment_Status_Id AS ParcelStatus
 FROM Shipment WHERE Parent_Shipment_Id = @ShipmentId
@@ -705,7 +705,7 @@ INSERT INTO Notification_Detail (Method, Recipient, Subject, Message, Date_Sent,
 VALUES (@method, @recipient, @subject, @Message, @date_Sent, @event_CreateddateTime);
 SET @notification_Id = SCOPE_IDENTITY()
 GO
-CREATE PROCEDURE getImageDatabyEventID @EventID nvarchar(100)
+CREATE PROCEDURE getImageDatabyEventID @EventID nvarchar(100) = NULL
 AS
 SELECT EN.Endorsement_Id, EN.Image_Type, EN.Signature AS Image_Data
 FROM Event E INNER JOIN Endorsement EN ON EN.Endorsement_Id = E.Endorsement_Id
@@ -740,19 +740,19 @@ CREATE PROCEDURE getEvent @Event_Datetime datetime, @companyId int
 AS
 SELECT * FROM Event WHERE Event_Datetime >= @Event_Datetime AND Company_Id = @companyId ORDER BY Event_Id
 GO
-CREATE PROCEDURE updateLinkedIdentityNumbers @TaskID nvarchar(100), @IdentityNumber nvarchar(100)
+CREATE PROCEDURE updateLinkedIdentityNumbers @TaskID nvarchar(100) = NULL, @IdentityNumber nvarchar(100) = NULL
 AS
 UPDATE Task SET Identity_Number = @IdentityNumber WHERE Task_Id = @TaskID
 GO
-CREATE PROCEDURE UpdatePOD @WaybillID nvarchar(100)
+CREATE PROCEDURE UpdatePOD @WaybillID nvarchar(100) = NULL
 AS
 UPDATE Event SET Event_Status_Id = 3, POD_Datetime = GETDATE() WHERE Waybill_Id = @WaybillID
 GO
-CREATE PROCEDURE UpdatePODStatus @WaybillID nvarchar(100), @StatusID int
+CREATE PROCEDURE UpdatePODStatus @WaybillID nvarchar(100) = NULL, @StatusID int
 AS
 UPDATE Event SET Event_Status_Id = @StatusID WHERE Waybill_Id = @WaybillID
 GO
-CREATE PROCEDURE GetShipmentbyShipmentId @ShipmentID nvarchar(100)
+CREATE PROCEDURE GetShipmentbyShipmentId @ShipmentID nvarchar(100) = NULL
 AS
 SELECT * FROM Shipment WHERE Shipment_Id = @ShipmentID
 GO
@@ -765,7 +765,7 @@ FROM Event E INNER JOIN Endorsement EN ON EN.Endorsement_Id = E.Endorsement_Id I
 WHERE E.Event_Type_Id = 34 AND E.Event_Status_Id = 1
 ORDER BY EN.Endorsement_Id
 GO
-CREATE PROCEDURE UpdateEdocsEventStatus @ShipmentBarCode nvarchar(100), @EventStatusId int
+CREATE PROCEDURE UpdateEdocsEventStatus @ShipmentBarCode nvarchar(100) = NULL, @EventStatusId int
 AS
 UPDATE Event SET Event_Status_Id = @EventStatusId
 WHERE Event_Type_Id = 34 AND Task_Id IN (SELECT Task_Id FROM Shipment WHERE Shipment_Barcode = @ShipmentBarCode)
@@ -778,9 +778,9 @@ FROM Event E INNER JOIN Task T ON T.Task_Id = E.Task_Id
 WHERE E.Event_Status_Id = 1 AND T.Task_Type_Id = 2
 ORDER BY E.Event_Id
 GO
-CREATE PROCEDURE Flite.DebriefDeliveryManifest @LoggedInUser nvarchar(100), @EventSource nvarchar(100), @DeliveryManifestNumber nvarchar(100),
-    @DeliveryNoteNumber nvarchar(100), @DeliveryNoteReason nvarchar(200), @IsDNDebriefed bit, @DeliveryNoteLineNumber nvarchar(100),
-    @DeliveryNoteLineReason nvarchar(200), @IsDNLDebriefed bit, @IsDNLEndorsed bit, @FailedQuantity decimal(18,2), @DeliveredQuantity decimal(18,2)
+CREATE PROCEDURE Flite.DebriefDeliveryManifest @LoggedInUser nvarchar(100) = NULL, @EventSource nvarchar(100) = NULL, @DeliveryManifestNumber nvarchar(100) = NULL,
+    @DeliveryNoteNumber nvarchar(100) = NULL, @DeliveryNoteReason nvarchar(200) = NULL, @IsDNDebriefed bit, @DeliveryNoteLineNumber nvarchar(100) = NULL,
+    @DeliveryNoteLineReason nvarchar(200) = NULL, @IsDNLDebriefed bit, @IsDNLEndorsed bit, @FailedQuantity decimal(18,2), @DeliveredQuantity decimal(18,2)
 AS
 INSERT INTO Delivery_Debrief (Logged_In_User, Event_Source, Delivery_Manifest_Number, Delivery_Note_Number, Delivery_Note_Reason, Is_DN_Debriefed,
     Delivery_Note_Line_Number, Delivery_Note_Line_Reason, Is_DNL_Debriefed, Is_DNL_Endorsed, Failed_Quantity, Delivered_Quantity)
@@ -854,7 +854,7 @@ CREATE PROCEDURE getAdhocParcelShipment @ShipmentId nvarchar(100)
 AS
 SELECT Shipment_Barcode AS ParcelNumber FROM Shipment WHERE Parent_Shipment_Id = @ShipmentId ORDER BY Shipment_Barcode
 GO
-CREATE PROCEDURE getSuburbByPostalCode @PostalCode nvarchar(100)
+CREATE PROCEDURE getSuburbByPostalCode @PostalCode nvarchar(100) = NULL
 AS
 SELECT Suburb_Name FROM Suburb WHERE Postal_Code = @PostalCode
 GO
@@ -876,17 +876,17 @@ FROM Event E INNER JOIN Task T ON T.Task_Id = E.Task_Id LEFT JOIN Manifest M ON 
 WHERE E.Event_Status_Id = 1 AND T.Manifest_Id LIKE 'D%'
 ORDER BY T.Task_Id, P.Barcode, E.Event_Id
 GO
-CREATE PROCEDURE GetExceptionByShipment @ShipmentRef nvarchar(100)
+CREATE PROCEDURE GetExceptionByShipment @ShipmentRef nvarchar(100) = NULL
 AS
 SELECT E.Exception_Type_Code FROM Event E INNER JOIN Shipment S ON S.Shipment_Id = E.Shipment_Id
 WHERE S.Shipment_Reference = @ShipmentRef AND E.Exception_Type_Code IS NOT NULL
 GO
-CREATE PROCEDURE getExceptionByParcel @ParcelID nvarchar(100)
+CREATE PROCEDURE getExceptionByParcel @ParcelID nvarchar(100) = NULL
 AS
 SELECT E.Exception_Type_Code FROM Event E INNER JOIN Parcel P ON P.Parcel_Id = E.Parcel_Id
 WHERE P.Barcode = @ParcelID AND E.Exception_Type_Code IS NOT NULL
 GO
-CREATE PROCEDURE UpdateTaskReference @ShipmentBarcode nvarchar(100), @TaskReference nvarchar(100)
+CREATE PROCEDURE UpdateTaskReference @ShipmentBarcode nvarchar(100) = NULL, @TaskReference nvarchar(100) = NULL
 AS
 UPDATE Shipment SET Task_Id = (SELECT MAX(Task_Id) FROM Task WHERE TaskReference = @TaskReference) WHERE Shipment_Barcode = @ShipmentBarcode
 GO
@@ -925,11 +925,11 @@ FROM Event E INNER JOIN Event_Type ET ON ET.Event_Type_Id = E.Event_Type_Id LEFT
 WHERE ET.Event_Type = 'SOT' AND E.Event_Status_Id = 1
 ORDER BY E.Event_Id
 GO
-CREATE PROCEDURE UpdateEventByParcelNumber @ParcelNumber nvarchar(100)
+CREATE PROCEDURE UpdateEventByParcelNumber @ParcelNumber nvarchar(100) = NULL
 AS
 UPDATE Event SET Event_Status_Id = 2, Debrief_Datetime = GETDATE() WHERE Parcel_Id IN (SELECT Parcel_Id FROM Parcel WHERE Barcode = @ParcelNumber)
 GO
-CREATE PROCEDURE GetEndorsementByTaskId @ParcelId nvarchar(100), @TaskId nvarchar(100), @EventTypeId int
+CREATE PROCEDURE GetEndorsementByTaskId @ParcelId nvarchar(100) = NULL, @TaskId nvarchar(100) = NULL, @EventTypeId int
 AS
 SELECT Endorsement_Id AS Endorsement_ID, Image_Type, Comments AS Endorsement_Comment, Endorsement_Reference, Failure_Reason_Code,
     Failure_Reason, Failure_Description
@@ -937,7 +937,7 @@ FROM Endorsement
 WHERE Task_Id = @TaskId AND Endorsement_Type_Id = @EventTypeId AND (ISNULL(@ParcelId, '') = '' OR Parcel_Id = @ParcelId)
 ORDER BY Endorsement_Id
 GO
-CREATE PROCEDURE GetWaybillById @WaybillId nvarchar(100)
+CREATE PROCEDURE GetWaybillById @WaybillId nvarchar(100) = NULL
 AS
 SELECT W.Waybill_Id, W.Barcode AS Waybill_Number, W.Waybill_Date, WS.Description AS Waybill_Status, ST.Service_Type_Code AS Service_Type,
     T.Shipper_Reference, T.Cost_Centre, T.Identity_Number, 0 AS Total_Bags, 1 AS Total_Waybills, W.Number_Of_Parcels AS Total_Parcels,
@@ -954,27 +954,27 @@ FROM Waybill W LEFT JOIN Status WS ON WS.Status_Id = W.Waybill_Status_Id LEFT JO
     LEFT JOIN Task T ON T.Task_Id = W.Delivery_Id
 WHERE W.Waybill_Id = @WaybillId
 GO
-CREATE PROCEDURE GetParcelById @ParcelId nvarchar(100)
+CREATE PROCEDURE GetParcelById @ParcelId nvarchar(100) = NULL
 AS
 SELECT P.Barcode AS Parcel_Number, 0 AS Parcel_Mass, 0 AS Parcel_Length, 0 AS Parcel_Width, 0 AS Parcel_Height, S.Description AS Parcel_Status
 FROM Parcel P LEFT JOIN Status S ON S.Status_Id = P.Parcel_Status_Id
 WHERE P.Parcel_Id = @ParcelId
 GO
-CREATE PROCEDURE GetParcelByWaybillId @WaybillId nvarchar(100)
+CREATE PROCEDURE GetParcelByWaybillId @WaybillId nvarchar(100) = NULL
 AS
 SELECT P.Barcode AS Parcel_Number, 0 AS Parcel_Mass, 0 AS Parcel_Length, 0 AS Parcel_Width, 0 AS Parcel_Height, S.Description AS Parcel_Status
 FROM Parcel P LEFT JOIN Status S ON S.Status_Id = P.Parcel_Status_Id
 WHERE P.Waybill_Id = @WaybillId AND ISNULL(S.Description, '') <> 'Cancelled'
 ORDER BY P.Barcode
 GO
-CREATE PROCEDURE GetCancelledParcelByWaybillId @WaybillId nvarchar(100)
+CREATE PROCEDURE GetCancelledParcelByWaybillId @WaybillId nvarchar(100) = NULL
 AS
 SELECT P.Barcode AS Parcel_Number, 0 AS Parcel_Mass, 0 AS Parcel_Length, 0 AS Parcel_Width, 0 AS Parcel_Height, S.Description AS Parcel_Status
 FROM Parcel P INNER JOIN Status S ON S.Status_Id = P.Parcel_Status_Id
 WHERE P.Waybill_Id = @WaybillId AND S.Description = 'Cancelled'
 ORDER BY P.Barcode
 GO
-CREATE PROCEDURE GetShipmentParcelById @ShipmentId nvarchar(100)
+CREATE PROCEDURE GetShipmentParcelById @ShipmentId nvarchar(100) = NULL
 AS
 SELECT C.Shipment_Barcode AS Parcel_Number, C.Weight AS Parcel_Mass, 0 AS Parcel_Length, 0 AS Parcel_Width, 0 AS Parcel_Height,
     S.Description AS Parcel_Status
@@ -982,7 +982,7 @@ FROM Shipment C LEFT JOIN Status S ON S.Status_Id = C.Shipment_Status_Id
 WHERE C.Parent_Shipment_Id = @ShipmentId
 ORDER BY C.Shipment_Barcode
 GO
-CREATE PROCEDURE GetEOTShipmentById @ShipmentId nvarchar(100)
+CREATE PROCEDURE GetEOTShipmentById @ShipmentId nvarchar(100) = NULL
 AS
 SELECT S.Shipment_Level, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, PType.Shipment_Type_Code AS ParentShmtType,
     PS.Shipment_Reference AS ParentShmtRef
@@ -990,7 +990,7 @@ FROM Shipment S LEFT JOIN Shipment_Type SType ON SType.Shipment_Type_Id = S.Ship
     LEFT JOIN Shipment PS ON PS.Shipment_Id = S.Parent_Shipment_Id LEFT JOIN Shipment_Type PType ON PType.Shipment_Type_Id = PS.Shipment_Type_Id
 WHERE S.Shipment_Id = @ShipmentId
 GO
-CREATE PROCEDURE GetEOTShipmentByTaskId @TaskId nvarchar(100)
+CREATE PROCEDURE GetEOTShipmentByTaskId @TaskId nvarchar(100) = NULL
 AS
 SELECT S.Shipment_Level, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, PType.Shipment_Type_Code AS ParentShmtType,
     PS.Shipment_Reference AS ParentShmtRef
@@ -999,14 +999,14 @@ FROM Shipment S LEFT JOIN Shipment_Type SType ON SType.Shipment_Type_Id = S.Ship
 WHERE S.Task_Id = @TaskId
 ORDER BY S.Shipment_Reference
 GO
-CREATE PROCEDURE GetEOTCOLLShipmentByTaskId @TaskId nvarchar(100)
+CREATE PROCEDURE GetEOTCOLLShipmentByTaskId @TaskId nvarchar(100) = NULL
 AS
 SELECT S.Shipment_Level, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, '' AS ParentShmtType, '' AS ParentShmtRef
 FROM Shipment S LEFT JOIN Shipment_Type SType ON SType.Shipment_Type_Id = S.Shipment_Type_Id
 WHERE S.Task_Id = @TaskId AND S.Parent_Shipment_Id IS NULL
 ORDER BY S.Shipment_Reference
 GO
-CREATE PROCEDURE GetEOTShipmenTDELRETById @TaskId nvarchar(100)
+CREATE PROCEDURE GetEOTShipmenTDELRETById @TaskId nvarchar(100) = NULL
 AS
 SELECT S.Shipment_Level, SType.Shipment_Type_Code AS Shipment_Type, S.Shipment_Reference, PType.Shipment_Type_Code AS ParentShmtType,
     PS.Shipment_Reference AS ParentShmtRef

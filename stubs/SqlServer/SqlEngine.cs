@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -17,6 +18,17 @@ namespace SqlServerStandIn
         public object Value;
         public bool IsOutput;
         public bool UseDefault;
+    }
+
+    /// <summary>An error that goes back under SQL Server's own number.</summary>
+    public class SqlServerError : Exception
+    {
+        public readonly int Number;
+
+        public SqlServerError(int number, string message) : base(message)
+        {
+            Number = number;
+        }
     }
 
     /// <summary>What one statement gave back: a result set, or a count of rows (-1 for none).</summary>
@@ -99,7 +111,11 @@ namespace SqlServerStandIn
             return result;
         }
 
-        /// <summary>Runs a stored procedure with the arguments bound by name to its declared parameters.</summary>
+        /// <summary>
+        /// Runs a stored procedure with the arguments bound by name to its declared parameters. One
+        /// sent without a value, or not sent, takes its declared default; with none the call fails
+        /// with error 201, as on SQL Server.
+        /// </summary>
         public BatchResult ExecuteProcedure(string name, List<SqlArgument> arguments)
         {
             string definition = FindProcedure(name);
@@ -113,6 +129,8 @@ namespace SqlServerStandIn
                 if (!p.Success) continue;
                 string parameterName = p.Groups[1].Value;
                 SqlArgument argument = arguments.Find(a => string.Equals(a.Name, parameterName, StringComparison.OrdinalIgnoreCase));
+                if ((argument == null || argument.UseDefault) && !p.Groups[2].Success)
+                    throw new SqlServerError(201, "Procedure or function '" + create.Groups[1].Value.Replace("[", "").Replace("]", "").Split('.').Last() + "' expects parameter '" + parameterName + "', which was not supplied.");
                 parameters[parameterName] = argument != null && !argument.UseDefault ? argument.Value : Literal(p.Groups[2].Value);
                 if (argument != null && argument.IsOutput) outputs.Add(parameterName);
             }

@@ -138,7 +138,7 @@ namespace SqlServerStandIn
             }
             catch (Exception e)
             {
-                reply.Error(e.Message);
+                reply.Error(e is SqlServerError error ? error.Number : 50000, e.Message);
                 reply.Done(final, 0x02, 0, 0);
                 return;
             }
@@ -365,13 +365,13 @@ namespace SqlServerStandIn
                 writer.Write(count);
             }
 
-            public void Error(string message)
+            public void Error(int number, string message)
             {
                 byte[] text = Encoding.Unicode.GetBytes(message);
                 string server = "standin";
                 writer.Write((byte)0xAA);
                 writer.Write((ushort)(4 + 1 + 1 + 2 + text.Length + 1 + server.Length * 2 + 1 + 4));
-                writer.Write(50000);
+                writer.Write(number);
                 writer.Write((byte)1);
                 writer.Write((byte)16);
                 writer.Write((ushort)message.Length);
