@@ -589,7 +589,7 @@ ORDER BY W.Barcode
 GO
 CREATE PROCEDURE GetShipmentWaybillByTask @TaskID nvarchar(100) = NULL
 AS
-SELECT S.Shipment_Id, S.Shipment_Barcode AS Barcode, S.Expected_Quantity AS Number_Of_Parcels, SA.Name AS Sender_Name,
+SELECT S.Shipment_Id, S.Shipment_Barcode AS Barcode, CAST(S.Expected_Quantity AS int) AS Number_Of_Parcels, SA.Name AS Sender_Name,
     SA.Contact_Name AS Sender_Contact, SA.Address1 AS Sender_Address1, SA.Address2 AS Sender_Address2, SA.Address3 AS Sender_Address3,
     SA.Address4 AS Sender_Address4, SA.Suburb AS Sender_Suburb, SA.City AS Sender_Town, SA.Country AS Sender_Country,
     SA.Postal_Code AS Sender_Postal_Code, SA.Contact_Tel AS Sender_Tel, S.Shipper_Reference, '' AS Consignment_Type_Code,

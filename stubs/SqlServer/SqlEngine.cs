@@ -55,6 +55,7 @@ namespace SqlServerStandIn
         private static readonly Regex ExecProcedure = new Regex(@"^\s*(?:EXEC(?:UTE)?\s+)?([\w\.\[\]]+)\s*;?\s*$", Options);
         private static readonly Regex SetParameter = new Regex(@"^\s*SET\s+(@\w+)\s*=\s*(.+)$", Options);
         private static readonly Regex SelectTop = new Regex(@"^(\s*SELECT\s+)TOP\s*\(?\s*(\d+)\s*\)?\s+(.*)$", Options);
+        private static readonly Regex DecimalType = new Regex(@"^(?:decimal|numeric)_\d+_(\d+)$", Options);
         private static readonly Regex InsertInto = new Regex(@"^\s*INSERT\s+(?:INTO\s+)?\[?(\w+)\]?", Options);
         private static readonly Regex UpdateFrom = new Regex(@"^\s*UPDATE\s+(\[?\w+\]?)\s+SET\s+((?:(?!\bWHERE\b)[^()])+?)\s+FROM\s+(.+?)\s+WHERE\s+(.+)$", Options);
 
@@ -191,6 +192,13 @@ namespace SqlServerStandIn
                     {
                         object[] row = new object[reader.FieldCount];
                         reader.GetValues(row);
+                        // A decimal(p,s) column's value goes back as a decimal of scale s, as on SQL Server.
+                        for (int i = 0; i < row.Length; i++)
+                        {
+                            Match type = DecimalType.Match(reader.GetDataTypeName(i));
+                            if (type.Success && !(row[i] is DBNull))
+                                row[i] = decimal.Parse(Convert.ToDecimal(row[i]).ToString("F" + type.Groups[1].Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        }
                         result.Rows.Add(row);
                     }
                     return result;
@@ -202,6 +210,8 @@ namespace SqlServerStandIn
         private static string Translate(string sql)
         {
             sql = Regex.Replace(sql, @"\(\s*max\s*\)", "", RegexOptions.IgnoreCase);
+            // SQLite reports a declared type without its parentheses, so decimal(18,2) keeps its scale as decimal_18_2.
+            sql = Regex.Replace(sql, @"\b(decimal|numeric)\s*\(\s*(\d+)\s*,\s*(\d+)\s*\)", "$1_$2_$3", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\b(?:big)?int\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)(?:\s+NOT\s+NULL)?\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"@@IDENTITY\b", "CONNECTION_IDENTITY()", RegexOptions.IgnoreCase);

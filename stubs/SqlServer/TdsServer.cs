@@ -339,8 +339,8 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>Writes reply tokens. Result columns go back as bigint, float, nvarchar(max) or
-        /// varbinary(max), chosen by the values SQLite holds.</summary>
+        /// <summary>Writes reply tokens. Result columns go back as bigint, float, decimal, nvarchar(max)
+        /// or varbinary(max), chosen by the values SQLite holds.</summary>
         private class TokenWriter
         {
             private readonly MemoryStream buffer = new MemoryStream();
@@ -384,14 +384,15 @@ namespace SqlServerStandIn
             public void ResultSet(List<string> columns, List<object[]> rows)
             {
                 byte[] types = new byte[columns.Count];
-                for (int c = 0; c < columns.Count; c++) types[c] = ColumnType(rows, c);
+                byte[] scales = new byte[columns.Count];
+                for (int c = 0; c < columns.Count; c++) types[c] = ColumnType(rows, c, out scales[c]);
                 writer.Write((byte)0x81);
                 writer.Write((ushort)columns.Count);
                 for (int c = 0; c < columns.Count; c++)
                 {
                     writer.Write(0);
                     writer.Write((ushort)0x0001);
-                    TypeInfo(types[c]);
+                    TypeInfo(types[c], scales[c]);
                     BVarChar(columns[c]);
                 }
                 foreach (object[] row in rows)
@@ -410,15 +411,17 @@ namespace SqlServerStandIn
                 writer.Write((byte)0x01);
                 writer.Write(0);
                 writer.Write((ushort)0x0001);
-                TypeInfo(type);
+                TypeInfo(type, parameter.Value is decimal number ? number.Scale : (byte)0);
                 Value(type, parameter.Value);
             }
 
-            private static byte ColumnType(List<object[]> rows, int column)
+            private static byte ColumnType(List<object[]> rows, int column, out byte scale)
             {
                 byte type = 0;
+                scale = 0;
                 foreach (object[] row in rows)
                 {
+                    if (row[column] is decimal number) scale = number.Scale;
                     byte t = ValueType(row[column]);
                     if (t == 0xE7 && row[column] is DBNull) continue;
                     if (type == 0 || t == 0xA5 || (t == 0xE7 && type != 0xA5) || (t == 0x6D && type == 0x26)) type = t;
@@ -431,12 +434,18 @@ namespace SqlServerStandIn
                 if (value is long) return 0x26;
                 if (value is double) return 0x6D;
                 if (value is byte[]) return 0xA5;
+                if (value is decimal) return 0x6C;
                 return 0xE7;
             }
 
-            private void TypeInfo(byte type)
+            private void TypeInfo(byte type, byte scale)
             {
                 writer.Write(type);
+                if (type == 0x6C)
+                {
+                    writer.Write(new byte[] { 17, 38, scale });
+                    return;
+                }
                 if (type == 0x26 || type == 0x6D)
                 {
                     writer.Write((byte)8);
@@ -449,6 +458,19 @@ namespace SqlServerStandIn
             private void Value(byte type, object value)
             {
                 bool isNull = value == null || value is DBNull;
+                if (type == 0x6C)
+                {
+                    // NUMERICN: length, sign (1 positive), then the unscaled value in 16 little-endian bytes.
+                    writer.Write(isNull ? (byte)0 : (byte)17);
+                    if (isNull) return;
+                    int[] bits = decimal.GetBits((decimal)value);
+                    writer.Write((byte)(bits[3] < 0 ? 0 : 1));
+                    writer.Write(bits[0]);
+                    writer.Write(bits[1]);
+                    writer.Write(bits[2]);
+                    writer.Write(0);
+                    return;
+                }
                 if (type == 0x26 || type == 0x6D)
                 {
                     if (isNull)

@@ -40,13 +40,15 @@ namespace Lanritor.Tests
             Event("E9172", 11, "T9171_1");
             manifests.InsertTask(new Task { TaskId = "T9179_0", ManifestId = "C9179" });
             Event("E9179", 21, "T9179_0");
-            // C9172 in task order: a direct delivery, an event 11, an ordinary task, a task with no waybills.
+            // C9172 in task order: a direct delivery, an event 11, an ordinary task, a task with no waybills, a shipment-profile task.
             manifests.InsertManifest(new Manifest { ManifestId = "C9172", ManifestDate = When });
             manifests.InsertTask(new Task { TaskId = "T9172_0", ManifestId = "C9172", TaskReference = "R0", IsDirectDelivery = true, Cash_Amount = 12, Identity_Number = "ID1", Cost_Centre = "CC1" });
-            foreach (int t in new[] { 1, 2, 3 }) manifests.InsertTask(new Task { TaskId = "T9172_" + t, ManifestId = "C9172", TaskReference = "R" + t });
+            foreach (int t in new[] { 1, 2, 3, 4 }) manifests.InsertTask(new Task { TaskId = "T9172_" + t, ManifestId = "C9172", TaskReference = "R" + t, TaskProfile = t == 4 ? "WAYBILL" : null });
             manifests.InsertWaybill(new[] { 0, 1, 2 }.Select(t => new Waybill { WaybillId = "W9172" + t, Barcode = "WB9172" + t, CollectionId = "T9172_" + t, NumberOfParcels = 1 }).ToList());
             manifests.InsertParcel(new[] { 0, 1, 2 }.Select(t => new Parcel { ParcelId = "P9172" + t, Barcode = "PB9172" + t, WaybillId = "W9172" + t }).ToList());
-            foreach (int t in new[] { 0, 1, 2, 3 }) Event("E9173" + t, t == 1 ? 11 : 21, "T9172_" + t);
+            new ShipmentDao().InsertShipment(new Shipment { ShipmentId = "S9172", ShipmentBarcode = "SB9172", TaskId = "T9172_4", ExpectedQuantity = 2, ShipmentDate = When });
+            new ShipmentDao().InsertShipment(new Shipment { ShipmentId = "S9172A", ShipmentBarcode = "SB9172A", TaskId = "T9172_4", ParentShipmentId = "S9172", ShipmentDate = When });
+            foreach (int t in new[] { 0, 1, 2, 3, 4 }) Event("E9173" + t, t == 1 ? 11 : 21, "T9172_" + t);
 
             dao.ValidCollManifest();
             Assert.Equal("2|time", Status("E9179"));
@@ -58,7 +60,7 @@ namespace Lanritor.Tests
             Assert.Equal("", details[0].ExcpCode);
             Assert.Equal("DL", details[2].ExcpCode);
             Assert.Equal("Sender 9171|011 555 0001|2", details[0].Waybills[0].SenderName + "|" + details[0].Waybills[0].SenderTel + "|" + details[0].Waybills[0].Parcels.Count);
-            Assert.Equal(new[] { "R0||12|ID1|CC1|DC9172|WB91720|PB91720|1", "R1|DL|||||WB91721|PB91721|1", "R2||0||||WB91722|PB91722|1", "R3||0||||||0" },
+            Assert.Equal(new[] { "R0||12.00|ID1|CC1|DC9172|WB91720|PB91720|1", "R1|DL|||||WB91721|PB91721|1", "R2||0.00||||WB91722|PB91722|1", "R3||0.00||||||0", "R4||0.00||||SB9172|SB9172A|2" },
                 dao.getDebriefCollManifest().Where(d => d.ManifestNumber == "9172").Select(d => string.Join("|", d.TaskReference, d.ExcpCode, d.CashAmount, d.ID, d.CostCentre, d.DirectManifest, d.HawbNumber, d.ParcelNumber, d.NumberOfItems)));
         }
 

@@ -22,7 +22,7 @@ namespace Lanritor.Tests
 
             Assert.True(dao.DebriefDeliveryManifest("u1", "MC", "D9951", "REF9951B", "", true, "1", "damaged", true, false, 1.5m, 2m));
             Assert.True(dao.DebriefDeliveryManifest("u1", "MC", "D9951", "REF9951B", "", true, "2", "", true, true, 0m, 1m));
-            Assert.Equal(new[] { "u1|D9951|REF9951B|1|1|damaged|0|1.5|2", "u1|D9951|REF9951B|1|2||1|0|1" }, DatabaseFixture.Rows("SELECT Logged_In_User, Delivery_Manifest_Number, Delivery_Note_Number, Is_DN_Debriefed, Delivery_Note_Line_Number, Delivery_Note_Line_Reason, Is_DNL_Endorsed, Failed_Quantity, Delivered_Quantity FROM Delivery_Debrief WHERE Delivery_Manifest_Number = 'D9951' ORDER BY Delivery_Note_Line_Number"));
+            Assert.Equal(new[] { "u1|D9951|REF9951B|1|1|damaged|0|1.50|2.00", "u1|D9951|REF9951B|1|2||1|0.00|1.00" }, DatabaseFixture.Rows("SELECT Logged_In_User, Delivery_Manifest_Number, Delivery_Note_Number, Is_DN_Debriefed, Delivery_Note_Line_Number, Delivery_Note_Line_Reason, Is_DNL_Endorsed, Failed_Quantity, Delivered_Quantity FROM Delivery_Debrief WHERE Delivery_Manifest_Number = 'D9951' ORDER BY Delivery_Note_Line_Number"));
             Assert.False(dao.DebriefDeliveryManifest("u1", "MC", "", "REF9951B", "", true, "1", "", true, false, 0m, 0m));
         }
     }
