@@ -261,13 +261,50 @@ CREATE TABLE Task (
     Account_Name nvarchar(100),
     Longitude nvarchar(100),
     Latitude nvarchar(100),
+    Name_Required bit,
+    Text_Colour nvarchar(100),
+    Cut_Off_Time_Before datetime,
+    Required_Payment_Amount decimal(18,2),
+    Actual_Payment_Amount decimal(18,2),
+    Payment_Status_Id int,
+    Payment_Ref nvarchar(100),
+    Signature nvarchar(max),
+    Signature_Image_Location nvarchar(100),
+    Signature_Download_Date datetime,
+    Electronic_Location_Required bit,
+    Location_Barcode nvarchar(100),
+    Third_Party_Company_Id int,
+    Required_Auth_Id int,
+    Parent_Task_Id nvarchar(100),
+    Parent_Linked_Task_Id nvarchar(100),
+    Cage_Id int,
+    Reschedule_Date datetime,
+    Non_Schedule_Sender_Name nvarchar(100),
+    Non_Schedule_Sender_Contact nvarchar(100),
+    Non_Schedule_Sender_Address nvarchar(100),
+    Non_Schedule_Sender_Postal_Code nvarchar(100),
+    Non_Schedule_Sender_Suburb nvarchar(100),
+    Non_Schedule_Sender_Tel nvarchar(100),
+    Batch_Timestamp datetime,
+    Customer_Type_Id int,
+    Cut_Off_Time_After datetime,
+    Signature_Image_Full_Path nvarchar(100),
+    Insert_Stamp datetime,
+    Update_User_Id int,
+    Update_Stamp datetime,
+    Security_Available bit,
+    Electronic_Collection bit,
+    Customer_Order nvarchar(100),
+    Process_Profile_ID int,
     IsDebrief int
 )
 GO
 CREATE PROCEDURE insertTask @taskId nvarchar(100) = NULL, @lanritorUserId int, @taskTypeId int, @serviceTypeId int, @taskStatusId int, @manifestId nvarchar(100) = NULL, @regionId int, @routeId int, @routeSeq int, @nameRequired bit, @name nvarchar(100) = NULL, @contact nvarchar(100) = NULL, @address1 nvarchar(100) = NULL, @address2 nvarchar(100) = NULL, @address3 nvarchar(100) = NULL, @address4 nvarchar(100) = NULL, @suburb nvarchar(100) = NULL, @town nvarchar(100) = NULL, @country nvarchar(100) = NULL, @postalCode nvarchar(100) = NULL, @tel nvarchar(100) = NULL, @textColour nvarchar(100) = NULL, @cutOffTimeBefore datetime = NULL, @specialInstructions nvarchar(max) = NULL, @requiredPaymentAmount decimal(18,2), @actualPaymentAmount decimal(18,2), @paymentStatusId int, @paymentRef nvarchar(100) = NULL, @isDirectDelivery bit, @signature nvarchar(max) = NULL, @signatureImageLocation nvarchar(100) = NULL, @signatureDownloadDate datetime = NULL, @electronicLocationRequired bit, @locationBarcode nvarchar(100) = NULL, @thirdPartyCompanyId int, @requiredAuthId int, @parentTaskId nvarchar(100) = NULL, @parentLinkedTaskId nvarchar(100) = NULL, @companyId int, @cageId int, @rescheduleDate datetime = NULL, @nonScheduleSenderName nvarchar(100) = NULL, @nonScheduleSenderContact nvarchar(100) = NULL, @nonScheduleSenderAddress nvarchar(100) = NULL, @nonScheduleSenderPostalCode nvarchar(100) = NULL, @nonScheduleSenderSuburb nvarchar(100) = NULL, @nonScheduleSenderTel nvarchar(100) = NULL, @batchTimestamp datetime = NULL, @customerTypeId int, @cutOffTimeAfter datetime = NULL, @signatureImageFullPath nvarchar(100) = NULL, @recipientName nvarchar(100) = NULL, @recipientContact nvarchar(100) = NULL, @recipientAddress1 nvarchar(100) = NULL, @recipientAddress2 nvarchar(100) = NULL, @recipientAddress3 nvarchar(100) = NULL, @recipientAddress4 nvarchar(100) = NULL, @recipientSuburb nvarchar(100) = NULL, @recipientTown nvarchar(100) = NULL, @recipientCountry nvarchar(100) = NULL, @recipientPostalCode nvarchar(100) = NULL, @recipientTel nvarchar(100) = NULL, @insertStamp datetime = NULL, @updateUserId int, @updateStamp datetime = NULL, @securityAvailable bit, @electronicCollection bit, @taskProfile nvarchar(100) = NULL, @customerOrder nvarchar(100) = NULL, @customerCode nvarchar(100) = NULL, @processProfileID int, @taskReference nvarchar(100) = NULL, @Identity_Number nvarchar(100) = NULL, @Consignee_Comments nvarchar(max) = NULL, @Shipper_Reference nvarchar(100) = NULL, @Cash_Amount decimal(18,2), @Cost_Centre nvarchar(100) = NULL, @Account_Name nvarchar(100) = NULL, @Longitude nvarchar(100) = NULL, @Latitude nvarchar(100) = NULL
 AS
-INSERT INTO Task (Task_Id, LANRITOR_User_Id, Task_Type_Id, Service_Type_Id, Task_Status_Id, Manifest_Id, Region_Id, Route_Id, Route_Seq, Name, Contact, Address1, Address2, Address3, Address4, Suburb, Town, Country, Postal_Code, Tel, Special_Instructions, Is_Direct_Delivery, Company_Id, Recipient_Name, Recipient_Contact, Recipient_Address1, Recipient_Address2, Recipient_Address3, Recipient_Address4, Recipient_Suburb, Recipient_Town, Recipient_Country, Recipient_Postal_Code, Recipient_Tel, Task_Profile, Customer_Code, TaskReference, Identity_Number, Consignee_Comments, Shipper_Reference, Cash_Amount, Cost_Centre, Account_Name, Longitude, Latitude)
-VALUES (@taskId, @lanritorUserId, @taskTypeId, @serviceTypeId, @taskStatusId, @manifestId, @regionId, @routeId, @routeSeq, @name, @contact, @address1, @address2, @address3, @address4, @suburb, @town, @country, @postalCode, @tel, @specialInstructions, @isDirectDelivery, @companyId, @recipientName, @recipientContact, @recipientAddress1, @recipientAddress2, @recipientAddress3, @recipientAddress4, @recipientSuburb, @recipientTown, @recipientCountry, @recipientPostalCode, @recipientTel, @taskProfile, @customerCode, @taskReference, @Identity_Number, @Consignee_Comments, @Shipper_Reference, @Cash_Amount, @Cost_Centre, @Account_Name, @Longitude, @Latitude)
+INSERT INTO Task (Task_Id, LANRITOR_User_Id, Task_Type_Id, Service_Type_Id, Task_Status_Id, Manifest_Id, Region_Id, Route_Id, Route_Seq, Name, Contact, Address1, Address2, Address3, Address4, Suburb, Town, Country, Postal_Code, Tel, Special_Instructions, Is_Direct_Delivery, Company_Id, Recipient_Name, Recipient_Contact, Recipient_Address1, Recipient_Address2, Recipient_Address3, Recipient_Address4, Recipient_Suburb, Recipient_Town, Recipient_Country, Recipient_Postal_Code, Recipient_Tel, Task_Profile, Customer_Code, TaskReference, Identity_Number, Consignee_Comments, Shipper_Reference, Cash_Amount, Cost_Centre, Account_Name, Longitude, Latitude,
+    Name_Required, Text_Colour, Cut_Off_Time_Before, Required_Payment_Amount, Actual_Payment_Amount, Payment_Status_Id, Payment_Ref, Signature, Signature_Image_Location, Signature_Download_Date, Electronic_Location_Required, Location_Barcode, Third_Party_Company_Id, Required_Auth_Id, Parent_Task_Id, Parent_Linked_Task_Id, Cage_Id, Reschedule_Date, Non_Schedule_Sender_Name, Non_Schedule_Sender_Contact, Non_Schedule_Sender_Address, Non_Schedule_Sender_Postal_Code, Non_Schedule_Sender_Suburb, Non_Schedule_Sender_Tel, Batch_Timestamp, Customer_Type_Id, Cut_Off_Time_After, Signature_Image_Full_Path, Insert_Stamp, Update_User_Id, Update_Stamp, Security_Available, Electronic_Collection, Customer_Order, Process_Profile_ID)
+VALUES (@taskId, @lanritorUserId, @taskTypeId, @serviceTypeId, @taskStatusId, @manifestId, @regionId, @routeId, @routeSeq, @name, @contact, @address1, @address2, @address3, @address4, @suburb, @town, @country, @postalCode, @tel, @specialInstructions, @isDirectDelivery, @companyId, @recipientName, @recipientContact, @recipientAddress1, @recipientAddress2, @recipientAddress3, @recipientAddress4, @recipientSuburb, @recipientTown, @recipientCountry, @recipientPostalCode, @recipientTel, @taskProfile, @customerCode, @taskReference, @Identity_Number, @Consignee_Comments, @Shipper_Reference, @Cash_Amount, @Cost_Centre, @Account_Name, @Longitude, @Latitude,
+    @nameRequired, @textColour, @cutOffTimeBefore, @requiredPaymentAmount, @actualPaymentAmount, @paymentStatusId, @paymentRef, @signature, @signatureImageLocation, @signatureDownloadDate, @electronicLocationRequired, @locationBarcode, @thirdPartyCompanyId, @requiredAuthId, @parentTaskId, @parentLinkedTaskId, @cageId, @rescheduleDate, @nonScheduleSenderName, @nonScheduleSenderContact, @nonScheduleSenderAddress, @nonScheduleSenderPostalCode, @nonScheduleSenderSuburb, @nonScheduleSenderTel, @batchTimestamp, @customerTypeId, @cutOffTimeAfter, @signatureImageFullPath, @insertStamp, @updateUserId, @updateStamp, @securityAvailable, @electronicCollection, @customerOrder, @processProfileID)
 GO
 CREATE TABLE Waybill (
     Waybill_Id nvarchar(100) PRIMARY KEY,
@@ -945,11 +982,11 @@ SELECT W.Waybill_Id, W.Barcode AS Waybill_Number, W.Waybill_Date, WS.Description
     W.Sender_Address1 AS Consignor_Building, W.Sender_Address2 AS Consignor_Street, W.Sender_Suburb AS Consignor_Suburb,
     W.Sender_Town AS Consignor_City, W.Sender_Postal_Code AS Consignor_Post_Code, W.Sender_Contact AS Consignor_Contact,
     W.Sender_Tel AS Consignor_Tel, '' AS Consignor_Cell, '' AS Sending_Instructions, T.Cash_Amount AS Collection_Amount_Required,
-    T.Cash_Amount AS Expected_Collection_Amount, '' AS Actual_Collection_Amount, '' AS Consignee_Site_Code,
+    T.Cash_Amount AS Expected_Collection_Amount, T.Actual_Payment_Amount AS Actual_Collection_Amount, '' AS Consignee_Site_Code,
     W.Recipient_Name AS Consignee_Name, W.Recipient_Address1 AS Consignee_Building, W.Recipient_Address2 AS Consignee_Street,
     W.Recipient_Suburb AS Consignee_Suburb, W.Recipient_Town AS Consignee_City, W.Recipient_Postal_Code AS Consignee_Post_Code,
     W.Recipient_Contact AS Consignee_Contact_Name, W.Recipient_Tel AS Consignee_Tel, '' AS Consignee_Cell,
-    W.Special_Instruction AS Receiving_Instructions, '' AS Actual_Delivery_Amount
+    W.Special_Instruction AS Receiving_Instructions, T.Actual_Payment_Amount AS Actual_Delivery_Amount
 FROM Waybill W LEFT JOIN Status WS ON WS.Status_Id = W.Waybill_Status_Id LEFT JOIN Service_Type ST ON ST.Service_Type_Id = W.Service_Type_Id
     LEFT JOIN Task T ON T.Task_Id = W.Delivery_Id
 WHERE W.Waybill_Id = @WaybillId

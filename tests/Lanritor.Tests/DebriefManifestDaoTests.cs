@@ -182,6 +182,7 @@ namespace Lanritor.Tests
             Assert.Equal("B221", branchCode);
             Assert.Equal("E9221|DEL|EN9221|signed|none", string.Join("|", detail.Event_ID, detail.Event_Code, detail.Endorsement.Endorsement_ID, detail.Endorsement.Endorsement_Comment, detail.Endorsement.Failure_Description));
             Assert.Equal("WB9221|Sender 9221|PB9221A,PB9221B", detail.Waybill.Single().Waybill_Number + "|" + detail.Waybill[0].Consignor_Name + "|" + string.Join(",", detail.Waybill[0].Parcel.Select(p => p.Parcel_Number)));
+            Assert.Equal("150.50|150.50", detail.Waybill[0].Actual_Collection_Amount + "|" + detail.Waybill[0].Actual_Delivery_Amount);
             Assert.Equal("SR9221", detail.Shipment.Single().Shipment_Reference);
         }
 

@@ -19,7 +19,7 @@ namespace Lanritor.Tests
             string m = "C" + n, t0 = "T" + n + "_0", t1 = "T" + n + "_1", w = "W" + n;
             dao.InsertManifest(new Manifest { ManifestId = m, Name = "Manifest " + n, CompanyId = 1, ManifestDate = new DateTime(2026, 5, 1), NoOfTasks = 2, LanritorUserId = userId, RouteId = 3 });
             dao.InsertTask(new Task { TaskId = t0, ManifestId = m, TaskReference = "REF" + n + "A", RouteSeq = 4, TaskTypeId = 1, Shipper_Reference = "SHIP" + n });
-            dao.InsertTask(new Task { TaskId = t1, ManifestId = m, TaskReference = "REF" + n + "B", RouteSeq = 9, TaskTypeId = 2, RegionId = 5 });
+            dao.InsertTask(new Task { TaskId = t1, ManifestId = m, TaskReference = "REF" + n + "B", RouteSeq = 9, TaskTypeId = 2, RegionId = 5, ActualPaymentAmount = 150.5m, PaymentRef = "PAY" + n, ParentTaskId = t0, NonScheduleSenderName = "Walk-in", CustomerOrder = "ORD" + n, ProcessProfileID = 4 });
             Waybill waybill = new Waybill { WaybillId = w, Barcode = "WB" + n, CollectionId = t0, DeliveryId = t1, WaybillDate = new DateTime(2026, 5, 1, 8, 30, 0), SenderName = "Sender " + n, SenderTel = "011 555 0001", RecipientName = "Recipient " + n, RecipientTel = "021 555 0002", NumberOfParcels = 2, ServiceTypeId = 111 };
             dao.InsertWaybill(new List<Waybill> { waybill, waybill });
             dao.InsertParcel(new List<Parcel> { new Parcel { ParcelId = "P" + n + "A", Barcode = "PB" + n + "A", WaybillId = w, Description = "box" }, new Parcel { ParcelId = "P" + n + "B", Barcode = "PB" + n + "B", WaybillId = w, Description = "bag" } });
@@ -41,6 +41,7 @@ namespace Lanritor.Tests
 
             Assert.Equal(new[] { "Manifest 9001|2" }, DatabaseFixture.Rows("SELECT Name, No_Of_Tasks FROM Manifest WHERE Manifest_Id = 'C9001'"));
             Assert.Equal(new[] { "T9001_0|REF9001A|", "T9001_1|REF9001B|5" }, DatabaseFixture.Rows("SELECT Task_Id, TaskReference, Region_Id FROM Task WHERE Manifest_Id = 'C9001' ORDER BY Task_Id"));
+            Assert.Equal(new[] { "150.50|PAY9001|T9001_0|Walk-in|ORD9001|4" }, DatabaseFixture.Rows("SELECT Actual_Payment_Amount, Payment_Ref, Parent_Task_Id, Non_Schedule_Sender_Name, Customer_Order, Process_Profile_ID FROM Task WHERE Task_Id = 'T9001_1'"));
             Assert.Equal(new[] { "WB9001|011 555 0001|021 555 0002|2026/05/01 08:30:00" }, DatabaseFixture.Rows("SELECT Barcode, Sender_Tel, Recipient_Tel, Waybill_Date FROM Waybill WHERE Waybill_Id = 'W9001'"));
             Assert.Equal(new[] { "PB9001A|box", "PB9001B|bag" }, DatabaseFixture.Rows("SELECT Barcode, Description FROM Parcel WHERE Waybill_Id = 'W9001' ORDER BY Barcode"));
             Assert.Equal(new[] { "UA9001|P9001A|FRAGILE", "UA9001|P9001B|WET" }, DatabaseFixture.Rows("SELECT Waybill_Unit_Attribute_Id, Parcel_Id, Waybill_Unit_Attribute_Type FROM Waybill_Unit_Attribute WHERE Waybill_Id = 'W9001' ORDER BY Parcel_Id"));
