@@ -754,14 +754,14 @@ SELECT * FROM LANRITOR_User ORDER BY LANRITOR_User_Id
 GO
 CREATE PROCEDURE getPod @DateofPOD datetime
 AS
-SELECT E.Event_Id, E.Event_Status_Id, E.Task_Id, W.Barcode AS Waybill, E.Parcel_Id, E.Event_Datetime, E.POD_Datetime, EN.Signature, EN.Comments
+SELECT E.Event_Id, E.Event_Status_Id, E.Task_Id, W.Barcode AS Waybill, E.Waybill_Id, E.Parcel_Id, E.Event_Datetime, E.POD_Datetime, EN.Signature, EN.Comments
 FROM Event E LEFT JOIN Waybill W ON W.Waybill_Id = E.Waybill_Id LEFT JOIN Endorsement EN ON EN.Endorsement_Id = E.Endorsement_Id
 WHERE E.Event_Datetime >= @DateofPOD
 ORDER BY E.Event_Id
 GO
 CREATE PROCEDURE getPodPending @DateofPOD datetime
 AS
-SELECT E.Event_Id, E.Event_Status_Id, E.Task_Id, W.Barcode AS Waybill, E.Parcel_Id, E.Event_Datetime, EN.Signature, EN.Comments
+SELECT E.Event_Id, E.Event_Status_Id, E.Task_Id, W.Barcode AS Waybill, E.Waybill_Id, E.Parcel_Id, E.Event_Datetime, EN.Signature, EN.Comments
 FROM Event E LEFT JOIN Waybill W ON W.Waybill_Id = E.Waybill_Id LEFT JOIN Endorsement EN ON EN.Endorsement_Id = E.Endorsement_Id
 WHERE E.Event_Datetime >= @DateofPOD AND E.Event_Status_Id = 1
 ORDER BY E.Event_Id

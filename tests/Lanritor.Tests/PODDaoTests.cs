@@ -45,6 +45,9 @@ namespace Lanritor.Tests
 
             new ShipmentDao().InsertShipment(new LANRITOR.BusinessLayer.BusinessObjects.Shipment { ShipmentId = "S601", ShipmentReference = "SR601", ShipmentDate = Day });
             Assert.Equal(new[] { "SR601" }, Ids(dao.GetShipmentByShipmentId("S601", "EN601"), "Shipment_Reference"));
+
+            Assert.True(dao.updatePOD(dao.getPodPending(Day).Tables[0].Rows[0]["Waybill_Id"].ToString()));
+            Assert.Equal(new[] { "E601|3", "E602|3" }, DatabaseFixture.Rows("SELECT Event_Id, Event_Status_Id FROM Event WHERE Waybill_Id = 'W9601' ORDER BY Event_Id"));
         }
 
         [Fact]
