@@ -926,6 +926,7 @@ GO
 CREATE PROCEDURE UpdateTaskReference @ShipmentBarcode nvarchar(100) = NULL, @TaskReference nvarchar(100) = NULL
 AS
 UPDATE Shipment SET Task_Id = (SELECT MAX(Task_Id) FROM Task WHERE TaskReference = @TaskReference) WHERE Shipment_Barcode = @ShipmentBarcode
+    AND EXISTS (SELECT Task_Id FROM Task WHERE TaskReference = @TaskReference)
 GO
 CREATE PROCEDURE GetEditWaybillDebrief
 AS

@@ -147,6 +147,8 @@ namespace Lanritor.Tests
             new ShipmentDao().InsertShipment(new Shipment { ShipmentId = "S9201", ShipmentBarcode = "SB9201", TaskId = "T9201_0", ShipmentDate = When });
             dao.updateTaskReference("SB9201", "REF9202B");
             Assert.Equal(new[] { "T9202_1" }, DatabaseFixture.Rows("SELECT Task_Id FROM Shipment WHERE Shipment_Id = 'S9201'"));
+            dao.updateTaskReference("SB9201", "REF9299");
+            Assert.Equal(new[] { "T9202_1" }, DatabaseFixture.Rows("SELECT Task_Id FROM Shipment WHERE Shipment_Id = 'S9201'"));
         }
 
         [Fact]
