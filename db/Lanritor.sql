@@ -123,10 +123,10 @@ CREATE TABLE Vehicle_Type (
     Company_Id int
 )
 GO
-CREATE PROCEDURE InsertVehicleType @vehicleTypeId int, @fleetNo nvarchar(100) = NULL, @vehicleProfileId nvarchar(100) = NULL, @companyId int
+CREATE PROCEDURE InsertVehicleType @vehicleTypeId int, @name nvarchar(100) = NULL, @description nvarchar(100) = NULL, @companyId int
 AS
 INSERT INTO Vehicle_Type (Vehicle_Type_Id, Name, Description, Company_Id)
-VALUES (@vehicleTypeId, @fleetNo, @vehicleProfileId, @companyId)
+VALUES (@vehicleTypeId, @name, @description, @companyId)
 GO
 CREATE TABLE Company (
     Company_Id int PRIMARY KEY,

@@ -57,7 +57,7 @@ namespace LANRITOR.DataLayer.DataObjects
                 {
                     SqlParameter[] parameters = new SqlParameter[] { 
                        new SqlParameter("@serviceTypeId",sType.ServiceTypeId), 
-                       new SqlParameter("@taskTypeId",sType.ServiceTypeId),
+                       new SqlParameter("@taskTypeId",sType.TaskTypeId),
                        new SqlParameter("@name",sType.Name),
                        new SqlParameter("@description",sType.Description),
                        new SqlParameter("@colourId",sType.ColourId),
@@ -116,8 +116,8 @@ namespace LANRITOR.DataLayer.DataObjects
                 {
                     SqlParameter[] parameters = new SqlParameter[] { 
                         new SqlParameter("@vehicleTypeId",vehicleType.VehicleTypeId),
-                        new SqlParameter("@fleetNo",vehicleType.Name),
-                        new SqlParameter("@vehicleProfileId",vehicleType.Description),
+                        new SqlParameter("@name",vehicleType.Name),
+                        new SqlParameter("@description",vehicleType.Description),
                         new SqlParameter("@companyId",vehicleType.CompanyId)
                     };
                     Db.Insert("InsertVehicleType", parameters);

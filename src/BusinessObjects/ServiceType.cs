@@ -3,6 +3,7 @@ namespace LANRITOR.BusinessLayer.BusinessObjects
     public class ServiceType
     {
         public int ServiceTypeId { get; set; }
+        public int TaskTypeId { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
         public int ColourId { get; set; }

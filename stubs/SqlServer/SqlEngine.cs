@@ -115,13 +115,15 @@ namespace SqlServerStandIn
         /// <summary>
         /// Runs a stored procedure with the arguments bound by name to its declared parameters. One
         /// sent without a value, or not sent, takes its declared default; with none the call fails
-        /// with error 201, as on SQL Server.
+        /// with error 201, and an argument that names no declared parameter with error 8145, as on
+        /// SQL Server.
         /// </summary>
         public BatchResult ExecuteProcedure(string name, List<SqlArgument> arguments)
         {
             string definition = FindProcedure(name);
             if (definition == null) throw new InvalidOperationException("Could not find stored procedure '" + name + "'.");
             Match create = CreateProcedure.Match(definition);
+            string procedure = create.Groups[1].Value.Replace("[", "").Replace("]", "").Split('.').Last();
             Dictionary<string, object> parameters = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             List<string> outputs = new List<string>();
             foreach (string declaration in SplitTopLevel(create.Groups[2].Value, ','))
@@ -131,10 +133,12 @@ namespace SqlServerStandIn
                 string parameterName = p.Groups[1].Value;
                 SqlArgument argument = arguments.Find(a => string.Equals(a.Name, parameterName, StringComparison.OrdinalIgnoreCase));
                 if ((argument == null || argument.UseDefault) && !p.Groups[2].Success)
-                    throw new SqlServerError(201, "Procedure or function '" + create.Groups[1].Value.Replace("[", "").Replace("]", "").Split('.').Last() + "' expects parameter '" + parameterName + "', which was not supplied.");
+                    throw new SqlServerError(201, "Procedure or function '" + procedure + "' expects parameter '" + parameterName + "', which was not supplied.");
                 parameters[parameterName] = argument != null && !argument.UseDefault ? argument.Value : Literal(p.Groups[2].Value);
                 if (argument != null && argument.IsOutput) outputs.Add(parameterName);
             }
+            SqlArgument unknown = arguments.Find(a => !parameters.ContainsKey(a.Name));
+            if (unknown != null) throw new SqlServerError(8145, unknown.Name + " is not a parameter for procedure " + procedure + ".");
             BatchResult result = new BatchResult();
             RunStatements(create.Groups[3].Value, parameters, result);
             foreach (string output in outputs)
