@@ -219,8 +219,9 @@ namespace LANRITOR.DataLayer.DataObjects {
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogError("DB-Update-Failed", "", "", ex.Message, "", "", "Data", sql, ex.StackTrace);
                 return false;
             }
         }
@@ -496,9 +497,8 @@ namespace LANRITOR.DataLayer.DataObjects {
             catch (Exception aEx)
             {
                 LogError("FW Integration", "", "", aEx.Message, "", sql, "FW DB Integration Failed", sql, aEx.StackTrace);                
-                // Returns false on failure, so a caller testing only for null will read a failure
-                // as a row found.
-                return false;
+                // Returns null on failure, the same as no row.
+                return null;
             }
         }
         #endregion

@@ -1446,8 +1446,8 @@ namespace LANRITOR.DataLayer.DataObjects
 
 
             /// <summary>
-            /// Errors are swallowed without logging, so callers cannot tell whether the events were
-            /// updated.
+            /// Database errors are logged by Db.Update and not passed on, so callers cannot tell
+            /// whether the events were updated.
             /// </summary>
             public void UpdateEventByParcelNumber(string parcelNumber)
             {

@@ -5,8 +5,8 @@ using System.Data.SqlClient;
 namespace LANRITOR.DataLayer.DataObjects
 {
     /// <summary>
-    /// Every method here swallows exceptions without logging. Reads return null on failure and
-    /// updates return false, so callers must check for those values.
+    /// Every method here swallows exceptions without logging them itself. Reads return null on
+    /// failure and updates return false, so callers must check for those values.
     /// </summary>
     public class PODDao
     {
