@@ -412,11 +412,11 @@ namespace LANRITOR.DataLayer.DataObjects
             try
             {
 
-                // In a custom format string, "/" is replaced by the current culture's date
-                // separator, and HH gives a 24-hour clock, so 2:05 PM is written as "14:05:00".
+                // The invariant culture keeps "/" as the date separator and the Gregorian
+                // calendar; HH gives a 24-hour clock, so 2:05 PM is written as "14:05:00".
                 strqury = "insert into ["
                     + "WebServiceCall" + "] ([LastCallDateTime], [CallType]) VALUES ('" +
-                    dateTo.ToString("yyyy/MM/dd HH:mm:ss")
+                    dateTo.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture)
                     + "','" + EscapeSqlValue(callType) + "')";
                 strid = Db.Insert(strqury, false);
 
@@ -701,7 +701,7 @@ namespace LANRITOR.DataLayer.DataObjects
 			        new SqlParameter("@waybillId", waybill.WaybillId), 
                     new SqlParameter("@waybillStatusId", waybill.WaybillStatusId), 
                     new SqlParameter("@barcode", waybill.Barcode), 
-                    new SqlParameter("@waybillDate",(waybill.WaybillDate == null ? DBNull.Value: (object)Convert.ToDateTime(waybill.WaybillDate).ToString("yyyy/MM/dd HH:mm:ss"))), 
+                    new SqlParameter("@waybillDate",(waybill.WaybillDate == null ? DBNull.Value: (object)Convert.ToDateTime(waybill.WaybillDate).ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture))), 
                     new SqlParameter("@collectionId", waybill.CollectionId), 
                     new SqlParameter("@deliveryId", waybill.DeliveryId), 
                     new SqlParameter("@senderName", waybill.SenderName), 
@@ -805,7 +805,7 @@ namespace LANRITOR.DataLayer.DataObjects
 			        new SqlParameter("@waybillId", waybill.WaybillId), 
                     new SqlParameter("@waybillStatusId", waybill.WaybillStatusId), 
                     new SqlParameter("@barcode", waybill.Barcode), 
-                    new SqlParameter("@waybillDate",(waybill.WaybillDate == null ? DBNull.Value: (object)Convert.ToDateTime(waybill.WaybillDate).ToString("yyyy/MM/dd HH:mm:ss"))), 
+                    new SqlParameter("@waybillDate",(waybill.WaybillDate == null ? DBNull.Value: (object)Convert.ToDateTime(waybill.WaybillDate).ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture))), 
                     new SqlParameter("@collectionId", waybill.CollectionId), 
                     new SqlParameter("@deliveryId", waybill.DeliveryId), 
                     new SqlParameter("@senderName", waybill.SenderName), 

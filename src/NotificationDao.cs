@@ -3,6 +3,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
+using System.Globalization;
 
 namespace LANRITOR.DataLayer.DataObjects
 {
@@ -52,7 +53,7 @@ namespace LANRITOR.DataLayer.DataObjects
             string subject = "";
             // Computed once, so every notification queued in this call shares the same creation
             // timestamp, formatted by the DateFieldFormatWithFull setting.
-            string emmersion_system_alerts = string.Format(ConfigurationManager.AppSettings.Get("DateFieldFormatWithFull"), DateTime.Now);
+            string emmersion_system_alerts = string.Format(CultureInfo.InvariantCulture, ConfigurationManager.AppSettings.Get("DateFieldFormatWithFull"), DateTime.Now);
 
             string[] RecipientList;
             string messageText = "";
@@ -109,7 +110,7 @@ namespace LANRITOR.DataLayer.DataObjects
         {
             // Stamping Date_Sent drops this row from getNotifications and moves the cutoff that
             // getEvents compares failure times against.
-            string sql = "UPDATE Notification_Detail set Date_Sent = '" + string.Format(ConfigurationManager.AppSettings.Get("DateFieldFormatWithFull"), DateTime.Now) + "' where Notification_Id=" + notificationId;
+            string sql = "UPDATE Notification_Detail set Date_Sent = '" + string.Format(CultureInfo.InvariantCulture, ConfigurationManager.AppSettings.Get("DateFieldFormatWithFull"), DateTime.Now) + "' where Notification_Id=" + notificationId;
             Db.Update(sql);
         }
 
