@@ -53,7 +53,7 @@ namespace LANRITOR.DataLayer.DataObjects
             string subject = "";
             // Computed once, so every notification queued in this call shares the same creation
             // timestamp, formatted by the DateFieldFormatWithFull setting.
-            string emmersion_system_alerts = string.Format(CultureInfo.InvariantCulture, ConfigurationManager.AppSettings.Get("DateFieldFormatWithFull"), DateTime.Now);
+            string eventCreatedDateTime = string.Format(CultureInfo.InvariantCulture, ConfigurationManager.AppSettings.Get("DateFieldFormatWithFull"), DateTime.Now);
 
             string[] RecipientList;
             string messageText = "";
@@ -86,7 +86,7 @@ namespace LANRITOR.DataLayer.DataObjects
                 new SqlParameter("@subject",subject),
                 new SqlParameter("@Message",messageText),
                 new SqlParameter("@date_Sent",DBNull.Value),
-                new SqlParameter("@event_CreateddateTime",emmersion_system_alerts),
+                new SqlParameter("@event_CreateddateTime",eventCreatedDateTime),
                 new SqlParameter("@notification_Id",SqlDbType.BigInt)};
                         // notification_Id is declared as an output so the procedure can hand back
                         // the new row's id.
