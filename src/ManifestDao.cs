@@ -1447,7 +1447,7 @@ namespace LANRITOR.DataLayer.DataObjects
             }
         }
 
-        internal DataSet GetEOTShipmentByTaskId(string shipmentId)
+        internal DataSet GetEOTShipmentByTaskId(string taskId)
         {
             DataSet dtSet = new DataSet();
             try
@@ -1455,7 +1455,7 @@ namespace LANRITOR.DataLayer.DataObjects
                 SqlParameter[] arrParameter;
 
                 arrParameter = new SqlParameter[]{
-			        new SqlParameter("@TaskId", shipmentId)
+			        new SqlParameter("@TaskId", taskId)
 				};
                 dtSet = Db.GetDataSet("GetEOTShipmentByTaskId", arrParameter);
                 return dtSet;
@@ -1466,7 +1466,7 @@ namespace LANRITOR.DataLayer.DataObjects
             }
         }
 
-        internal DataSet GetEOTCOLLShipmentByTaskId(string shipmentId)
+        internal DataSet GetEOTCOLLShipmentByTaskId(string taskId)
         {
             DataSet dtSet = new DataSet();
             try
@@ -1474,7 +1474,7 @@ namespace LANRITOR.DataLayer.DataObjects
                 SqlParameter[] arrParameter;
 
                 arrParameter = new SqlParameter[]{
-			        new SqlParameter("@TaskId", shipmentId)
+			        new SqlParameter("@TaskId", taskId)
 				};
                 dtSet = Db.GetDataSet("GetEOTCOLLShipmentByTaskId", arrParameter);
                 return dtSet;
