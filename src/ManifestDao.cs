@@ -736,8 +736,7 @@ namespace LANRITOR.DataLayer.DataObjects
                     // A waybill is inserted only when its id is not already in the Waybill table.
                     // Existing ones are skipped without notice, although their parameters were
                     // already built.
-                    bool validWaybill = IsValidWaybill(waybill.WaybillId);
-                    if (!validWaybill)
+                    if (!IsValidWaybill(waybill.WaybillId))
                         Db.Insert("insertWaybill", arrParameter);
                 }
             }
@@ -1363,8 +1362,7 @@ namespace LANRITOR.DataLayer.DataObjects
                 // The group is inserted only when no Link_Group row already has the same
                 // Parent_Group_Id. That makes the first group per parent win, and later ones are
                 // dropped silently.
-                bool parentGroupId = IsValidLinkGroup(LinkGroup.Parent_Group_Id);
-                if (!parentGroupId)
+                if (!IsValidLinkGroup(LinkGroup.Parent_Group_Id))
                     Db.Insert("InsertLink_Group", arrParameter);
             }
             catch
