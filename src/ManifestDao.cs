@@ -346,7 +346,7 @@ namespace LANRITOR.DataLayer.DataObjects
                 return null;
             }
         }
-        public string GetConfiguration(string autolinkTasks)
+        public string GetConfiguration(string parameterName)
         {
             try
             {
@@ -354,7 +354,7 @@ namespace LANRITOR.DataLayer.DataObjects
                 // Both sides are uppercased, so the parameter name matches regardless of case. A
                 // null argument throws inside the try, and it, a missing row and any other error
                 // all read as "NO".
-                string strqury = "select Parameter_Value from  Configuration where UPPER(Parameter_Name) = '" + EscapeSqlValue(autolinkTasks.ToUpper()) + "'";
+                string strqury = "select Parameter_Value from  Configuration where UPPER(Parameter_Name) = '" + EscapeSqlValue(parameterName.ToUpper()) + "'";
                 object returnValue = Db.GetScalar(strqury);
                 if (returnValue != null)
                 {
@@ -434,8 +434,7 @@ namespace LANRITOR.DataLayer.DataObjects
         {
             try
             {
-                string strqury = Db.testConeection();
-                return strqury.ToString();
+                return Db.testConeection();
             }
             catch (Exception ex)
             {
