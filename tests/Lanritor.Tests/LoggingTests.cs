@@ -11,8 +11,8 @@ namespace Lanritor.Tests
         [Fact]
         public void LogError_StoresTheEventWithItsFields()
         {
-            Db.LogError("Job2-Log", "WB1", "P1", "it failed", "REF9", "logged in a test", "Data", "InsertThing", new string('s', 5000));
-            DataTable rows = DatabaseFixture.Query("SELECT * FROM LogEvents WHERE LogEvent = @e", "@e", "Job2-Log");
+            Db.LogError("Test-Log", "WB1", "P1", "it failed", "REF9", "logged in a test", "Data", "InsertThing", new string('s', 5000));
+            DataTable rows = DatabaseFixture.Query("SELECT * FROM LogEvents WHERE LogEvent = @e", "@e", "Test-Log");
             Assert.Single(rows.Rows);
             DataRow row = rows.Rows[0];
             Assert.Equal("WB1", row["Waybill"]);
